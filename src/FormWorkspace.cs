@@ -741,6 +741,15 @@ namespace birdcall
 		{
 			RemoveSelectedNode();
 		}
+
+		private void removeAllSessionToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			foreach(Session s in new List<Session>(m_ws.Sessiones)) {
+				m_ws.RemoveSession(s);
+			}
+			m_rootNode.Nodes.Clear();
+			UpdateUI();
+		}
 		
 		/// <summary>
 		/// Re-reads the session's record list from disk and rebuilds its child nodes. A session
@@ -1210,6 +1219,7 @@ namespace birdcall
 			this.removeAllSessionToolStripMenuItem.Name = "removeAllSessionToolStripMenuItem";
 			this.removeAllSessionToolStripMenuItem.Size = new System.Drawing.Size(186, 22);
 			this.removeAllSessionToolStripMenuItem.Text = "Remove All Sessions";
+			this.removeAllSessionToolStripMenuItem.Click += new System.EventHandler(this.removeAllSessionToolStripMenuItem_Click);
 			// 
 			// saveAllBirdCallsCSVToolStripMenuItem
 			// 
@@ -1245,6 +1255,7 @@ namespace birdcall
 			this.removeSessionToolStripMenuItem.Name = "removeSessionToolStripMenuItem";
 			this.removeSessionToolStripMenuItem.Size = new System.Drawing.Size(226, 22);
 			this.removeSessionToolStripMenuItem.Text = "Remove Session";
+			this.removeSessionToolStripMenuItem.Click += new System.EventHandler(this.toolStripButtonDelete_Click);
 			// 
 			// refreshRecordsToolStripMenuItem
 			// 
