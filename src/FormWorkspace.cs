@@ -731,7 +731,7 @@ namespace birdcall
 					// The Tag is cleared before the node leaves the tree, so nothing can reach the
 					// removed Session through it.
 					node.Tag = null;
-					tvWorkspace.Nodes.Remove(node);
+					node.Remove();
 				}
 				UpdateUI();
 			}

@@ -32,31 +32,31 @@ namespace Util
         public string Name
         {
             get { return m_name; }
-            set { m_name = value ?? ""; Dirty = true; }
+            set { Dirty |= m_name != (value ?? ""); m_name = value ?? ""; }
         }
 
         public string SessionPath
         {
             get { return m_sessionPath; }
-            set { m_sessionPath = value ?? ""; Dirty = true; }
+            set { Dirty |= m_sessionPath != (value ?? ""); m_sessionPath = value ?? ""; }
         }
 
         public SessionMode Mode
         {
             get { return m_mode; }
-            set { m_mode = value; Dirty = true; }
+            set { Dirty |= m_mode != value; m_mode = value; }
         }
 
         public string GeoLocation
         {
             get { return m_geoLocation; }
-            set { m_geoLocation = value ?? ""; Dirty = true; }
+            set { Dirty |= m_geoLocation != (value ?? ""); m_geoLocation = value ?? ""; }
         }
 
         public string Comment
         {
             get { return m_comment; }
-            set { m_comment = value ?? ""; Dirty = true; }
+            set { Dirty |= m_comment != (value ?? ""); m_comment = value ?? ""; }
         }
 
         [XmlIgnore]

@@ -85,5 +85,28 @@ namespace birdcall.Tests
             }
             return seen;
         }
+    
+        /// <summary>
+        /// Chooses a path in a file or folder dialog as a user would, and OKs any other dialog;
+        /// gives what an answer of WithDialogs returns for it.
+        /// </summary>
+        public static DialogResult Choose(Form dialog, string path)
+        {
+            FieldInfo fi = dialog.GetType().GetField("owner", All);
+            if (fi == null)
+            {
+                return DialogResult.OK;
+            }
+            object owner = fi.GetValue(dialog);
+            FileDialog fd = owner as FileDialog;
+            if (fd != null)
+            {
+                Get<ComboBox>(fd, "fileNameComboBox").Text = path;
+                Get<Button>(fd, "openSaveButton").PerformClick();
+                return DialogResult.None;
+            }
+            ((FolderBrowserDialog)owner).SelectedPath = path;
+            return DialogResult.OK;
+        }
     }
 }
