@@ -49,8 +49,22 @@ namespace birdcall.Tests
                 Assert.False(Ui.Get<TextBox>(again, "textBoxCompany").Enabled);
                 string stored = (string)Ui.Call(again, "getRegistryDetails", again.usingLocalMachine, "user");
                 Assert.Equal("Ada\r\nLovelace\r\nAnalytical\r\nada@example.org", Encoding.UTF8.GetString(Convert.FromBase64String(stored)));
+                Assert.False(Ui.Get<TextBox>(again, "textBoxLicense").ReadOnly);
+                Ui.Get<TextBox>(again, "textBoxLicense").Text = "LIC-123";
+                again.Show();
+                again.Close();
             }
-            ClearStored();
+
+            using (FormRegistration third = new FormRegistration())
+            {
+                Assert.Equal("LIC-123", Ui.Get<TextBox>(third, "textBoxLicense").Text);
+                Assert.True(Ui.Get<TextBox>(third, "textBoxLicense").ReadOnly);
+
+                Ui.Call(third, "buttonCreateRegistrationDetails_Click", third, EventArgs.Empty);
+                Assert.Equal("", Ui.Get<TextBox>(third, "textBoxFirstName").Text);
+                Assert.Equal("", (string)Ui.Call(third, "getRegistryDetails", third.usingLocalMachine, "license"));
+                Assert.Equal("", (string)Ui.Call(third, "getRegistryDetails", third.usingLocalMachine, "user"));
+            }
         }
 
         [Fact]
