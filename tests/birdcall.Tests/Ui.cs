@@ -4,6 +4,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+// Forms of one test must not meet another test's forms or message loop.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace birdcall.Tests
 {
     /// <summary>
