@@ -356,7 +356,6 @@ namespace birdcall
             // 
             // butOk
             // 
-            this.butOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.butOk.Location = new System.Drawing.Point(543, 449);
             this.butOk.Name = "butOk";
             this.butOk.Size = new System.Drawing.Size(99, 31);

@@ -143,7 +143,7 @@ namespace birdcall
 		    listBoxLogFiles.Items.Clear();
 		    foreach (var file in files)
 		    {
-			    listBoxLogFiles.Items.Add(file.ToString());
+			    listBoxLogFiles.Items.Add(file.Name);
 		    }
 	    }
 
@@ -225,11 +225,11 @@ namespace birdcall
 		/// </summary>
         private void butOk_Click(object sender, EventArgs e)
         {
-            if (!ValidateData())
+            // butOk has no DialogResult of its own: the dialog closes with OK only for valid data
+            // and otherwise stays open for correction.
+            if (ValidateData())
             {
-                // Setting None cancels the OK result that butOk would return, so the dialog stays
-                // open for correction.
-                this.DialogResult = DialogResult.None;
+                this.DialogResult = DialogResult.OK;
             }
         }
 
