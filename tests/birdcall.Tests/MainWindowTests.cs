@@ -16,12 +16,6 @@ namespace birdcall.Tests
     {
         readonly AppConfig m_saved = AppConfig.Load();
 
-        public MainWindowTests()
-        {
-            // The test host runs a shadow copy of the program, away from the species file.
-            AppConfig.Instance.CurrentCSV = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "birds.csv");
-        }
-
         public void Dispose()
         {
             // The settings on disk as they were; the next Instance reads them again.
