@@ -356,7 +356,11 @@ namespace birdcall
                 }
             }
 
-            ReleaseWaveOutputStream();
+            // The stream is kept when Cancel keeps the form open, so it can still play.
+            if (e.Cancel == false)
+            {
+                ReleaseWaveOutputStream();
+            }
         }
 
 
@@ -581,13 +585,14 @@ namespace birdcall
             }
 
             // Saving only when a name differs from the stored one avoids rewriting the settings
-            // file on every open.
+            // file on every open. Only the names are written: SaveSettings would store the view
+            // state of the record shown before over this record's.
             if ((m_operator.Equals(m_setting.Operator) == false) ||
                 (m_reviewer.Equals(m_setting.Reviewer) == false))
             {
                 m_setting.Operator = m_operator;
                 m_setting.Reviewer = m_reviewer;
-                this.SaveSettings();
+                m_setting.SaveForRecord(m_waveFileName);
             }
         }
 
