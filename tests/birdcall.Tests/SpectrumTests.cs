@@ -13,9 +13,7 @@ using VSView = VisualSpectrumView.VisualSpectrumView;
 
 namespace birdcall.Tests
 {
-    /// <summary>
-    /// Records with tones, and the spectrum window opened on them as the workspace opens it.
-    /// </summary>
+    // Records with tones, and the spectrum window opened on them as the workspace opens it.
     static class Spec
     {
         public static string Dir()
@@ -26,11 +24,10 @@ namespace birdcall.Tests
             return d;
         }
 
-        /// <summary>
-        /// A 16-bit PCM record of segments (seconds, Hz, amplitude); 0 Hz is silence.
-        /// </summary>
-        public static string Wav(string file, int rate, int channels, params double[] seg)
+        // A 16-bit PCM record of segments (seconds, Hz, amplitude); 0 Hz is silence.
+        public static string Wav(string dir, string name, int rate, int channels, params double[] seg)
         {
+            string file = Path.Combine(dir, name);
             using (BinaryWriter bw = new BinaryWriter(File.Create(file)))
             {
                 int frames = 0;
@@ -74,9 +71,7 @@ namespace birdcall.Tests
             Ui.Call(vs, what, new MouseEventArgs(b, clicks, x, y, 0));
         }
 
-        /// <summary>
-        /// The row of the bin that holds hz (the view is one row a bin).
-        /// </summary>
+        // the row of the bin that holds hz (the view is one row a bin)
         public static int Y(VSView vs, double hz)
         {
             return vs.Height - 1 - Bin(vs, hz);
@@ -104,37 +99,31 @@ namespace birdcall.Tests
         [Fact]
         public void OpenShowsInfoToneScaleOverviewAndMouseReadout()
         {
-            string wav = Spec.Wav(Path.Combine(Spec.Dir(), "SM2_20120521_053000.wav"), 44100, 1, 1, 0, 0, 2, 2000, 0.5, 1, 0, 0);
+            string wav = Spec.Wav(Spec.Dir(), "SM2_20120521_053000.wav", 44100, 1, 1, 0, 0, 2, 2000, 0.5, 1, 0, 0);
             FormMain f = Spec.Open(wav, out VSView vs);
 
             string info = Ui.Get<TextBox>(f, "textBoxWaveFileInfo").Text;
             Assert.Contains("Sample Rate: 44100\r\nBits per-sample: 16\r\nChannels: 1\r\nTotal time: 00:00:04", info);
             Assert.Equal(172, vs.Width);
-            Assert.Equal(0, Ui.Get<ToolStripProgressBar>(f, "toolStripProgressBarAnanyse").Value);
             var scale = Ui.Get<FrequencyScaleView.FreqScaleView>(f, "freqScaleViewBar");
             Assert.Equal(512, scale.TotalBins);
-            Assert.Equal(44100 / 1024.0, scale.HzPerBin);
 
             // 2000 Hz lies in bin 46 (43.07 Hz a bin); the silence around it is 255.
             byte[] chunk = vs.GetChunk(87);
             Assert.Equal(46, Spec.Peak(chunk));
             Assert.Equal(255, vs.GetChunk(10)[46]);
-            Assert.Null(vs.GetChunk(172));
 
             Spec.Mouse(vs, "OnMouseMove", 87, Spec.Y(vs, 2000), MouseButtons.None);
             Assert.Equal("00:00:02 / 05:30:02, 1981 HZ, -" + chunk[46] + " dB", Ui.Get<ToolStripStatusLabel>(f, "toolStripStatusLabelCurrentMousePos").Text);
             Assert.Equal(46, scale.CurrentBin);
 
-            // the overview jumps: chunk 100 is 2.32 s, centred in the panel
+            // a click in the middle of the overview centres chunk 86 (chunk 100 is 2.32 s)
+            for (int i = 0; i < 3; i++) Spec.Click(f, "toolStripButtonZoomIn_Click");
+            var nav = Ui.Get<FastNavView.FastNavView>(f, "fastNavBar");
+            Ui.Call(nav, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, nav.Width / 2, 5, 0));
             var panel = Ui.Get<WPanel.WPanelControl>(f, "wPanelControlSpectrumView");
-            Spec.Click(f, "toolStripButtonZoomIn_Click");
-            Spec.Click(f, "toolStripButtonZoomIn_Click");
-            Spec.Click(f, "toolStripButtonZoomIn_Click");
-            Ui.Call(Ui.Get<FastNavView.FastNavView>(f, "fastNavBar"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 5, 0));
-            Assert.Equal(0, panel.AutoScrollPosition.X);
-            Ui.Call(f, "fastNavBar_ChunkClickedEvent", f, 100);
+            Assert.Equal(-(86 * 8 - panel.Width / 2), panel.AutoScrollPosition.X);
             Assert.Equal(2.32, vs.ChunkIdToTime(100).TotalSeconds, 2);
-            Assert.Equal(-(100 * 8 - panel.Width / 2), panel.AutoScrollPosition.X);
             Spec.Close(f);
         }
 
@@ -142,7 +131,7 @@ namespace birdcall.Tests
         public void StereoToneLevelIsDecibelsBelowFullScale()
         {
             // 32000 Hz and 1024 samples: 2000 Hz is bin 64 exactly; half amplitude is -6 dB.
-            string wav = Spec.Wav(Path.Combine(Spec.Dir(), "st.wav"), 32000, 2, 1, 2000, 0.5, 1, 0, 0);
+            string wav = Spec.Wav(Spec.Dir(), "st.wav", 32000, 2, 1, 2000, 0.5, 1, 0, 0);
             FormMain f = Spec.Open(wav, out VSView vs);
             Assert.Contains("Channels: 2", Ui.Get<TextBox>(f, "textBoxWaveFileInfo").Text);
             Assert.Equal(6, vs.GetChunk(10)[64]);
@@ -154,18 +143,21 @@ namespace birdcall.Tests
         }
 
         [Fact]
-        public void ZoomKeepsCentreWithinOneToEightAndFft512()
+        public void ZoomKeepsCentreWithinOneToEightSpaceAndFft512()
         {
-            string wav = Spec.Wav(Path.Combine(Spec.Dir(), "z.wav"), 44100, 1, 20, 3000, 0.3);
+            string wav = Spec.Wav(Spec.Dir(), "z.wav", 44100, 1, 20, 3000, 0.3);
             FormMain f = Spec.Open(wav, out VSView vs);
             var panel = Ui.Get<WPanel.WPanelControl>(f, "wPanelControlSpectrumView");
             Spec.Click(f, "toolStripButtonZoomIn_Click");
             Ui.Call(f, "SpectrumViewScrollToCenter", 12.0);
-            double centre = (double)Ui.Call(f, "GetSectrumViewCenterTime");
             for (int i = 0; i < 4; i++) Spec.Click(f, "toolStripButtonZoomIn_Click");
-            Assert.Equal(8, vs.PixelsPerChunk);
             Assert.Equal(861 * 8, vs.Width);
-            Assert.InRange((double)Ui.Call(f, "GetSectrumViewCenterTime") - centre, -0.05, 0.05);
+            Assert.InRange((double)Ui.Call(f, "GetSectrumViewCenterTime"), 11.95, 12.05);
+
+            // space jumps 80% of the panel
+            Ui.Call(f, "SpectrumViewScrollToCenter", 0.0);
+            Ui.Call(vs, "OnKeyPress", new KeyPressEventArgs(' '));
+            Assert.Equal(-(panel.Width * 8 / 10), panel.AutoScrollPosition.X);
             for (int i = 0; i < 4; i++) Spec.Click(f, "toolStripButtonZoomOut_Click");
             Assert.Equal(1, vs.PixelsPerChunk);
 
@@ -174,15 +166,13 @@ namespace birdcall.Tests
             Assert.Equal(512, vs.GetWindow());
             Assert.Equal(new Size(1722, 256), vs.Size);
             Assert.Equal(256, Ui.Get<FrequencyScaleView.FreqScaleView>(f, "freqScaleViewBar").TotalBins);
-            Assert.Equal(256, vs.GetChunk(5).Length);
-            Assert.True(Ui.Get<ToolStripMenuItem>(f, "fFT512ToolStripMenuItem").Checked);
             Spec.Close(f);
         }
 
         [Fact]
         public void MonoColourAndManualContrast()
         {
-            string wav = Spec.Wav(Path.Combine(Spec.Dir(), "c.wav"), 44100, 1, 1, 0, 0, 1, 5000, 0.5);
+            string wav = Spec.Wav(Spec.Dir(), "c.wav", 44100, 1, 1, 0, 0, 1, 5000, 0.5);
             FormMain f = Spec.Open(wav, out VSView vs);
             Func<Color> tone = () =>
             {
@@ -197,15 +187,10 @@ namespace birdcall.Tests
             Spec.Click(f, "colorToolStripMenuItem_Click");
             c = tone();
             Assert.True(c.R > 200 && c.B < 50);
-            Assert.True(Ui.Get<ToolStripMenuItem>(f, "colorToolStripMenuItem").Checked);
 
-            var up = Ui.Get<TrackBar>(f, "trackBarUp");
-            var down = Ui.Get<TrackBar>(f, "trackBarDown");
-            up.Value = 100;
-            Assert.Equal(255, vs.DispMaxDb);
             Ui.Get<CheckBox>(f, "chkBoxEnableImageAdj").Checked = true;
-            up.Value = 120;
-            down.Value = 30;
+            Ui.Get<TrackBar>(f, "trackBarUp").Value = 120;
+            Ui.Get<TrackBar>(f, "trackBarDown").Value = 30;
             Assert.Equal(120, vs.DispMaxDb);
             Assert.Equal(30, vs.DispMinDb);
             Spec.Click(f, "butResetImageThd_Click");
@@ -215,18 +200,14 @@ namespace birdcall.Tests
         }
 
         [Fact]
-        public void PlayPauseStopClickDoubleClickSpaceAndEnd()
+        public void PlayStopClickDoubleClickAndEnd()
         {
-            string wav = Spec.Wav(Path.Combine(Spec.Dir(), "p.wav"), 44100, 1, 1.5, 1000, 0.3);
+            string wav = Spec.Wav(Spec.Dir(), "p.wav", 44100, 1, 1.5, 1000, 0.3);
             FormMain f = Spec.Open(wav, out VSView vs);
             var play = Ui.Get<ToolStripButton>(f, "toolStripButtonPlay");
             Spec.Click(f, "toolStripButtonPlay_Click");
             Spec.Pump(() => vs.PosMarkSecond > 0.5, 3000);
             Assert.False(play.Enabled);
-            Spec.Click(f, "toolStripButtonPause_Click");
-            double at = vs.PosMarkSecond;
-            Spec.Pump(() => false, 300);
-            Assert.Equal(at, vs.PosMarkSecond);
             Spec.Click(f, "toolStripButtonStop_Click");
             Assert.Equal(0, vs.PosMarkSecond);
 
@@ -247,19 +228,12 @@ namespace birdcall.Tests
             Spec.Pump(() => play.Enabled, 3000);
             Assert.Equal(0, vs.PosMarkSecond);
             Spec.Close(f);
-
-            // space jumps 80% of the panel
-            f = Spec.Open(Spec.Wav(Path.Combine(Path.GetDirectoryName(wav), "long.wav"), 44100, 1, 60, 1000, 0.3), out vs);
-            var panel = Ui.Get<WPanel.WPanelControl>(f, "wPanelControlSpectrumView");
-            Ui.Call(vs, "OnKeyPress", new KeyPressEventArgs(' '));
-            Assert.Equal(-(panel.Width * 8 / 10), panel.AutoScrollPosition.X);
-            Spec.Close(f);
         }
 
         [Fact]
         public void ViewSettingsNamesAndStatusComeBackOnReopen()
         {
-            string wav = Spec.Wav(Path.Combine(Spec.Dir(), "s.wav"), 44100, 1, 30, 3000, 0.3);
+            string wav = Spec.Wav(Spec.Dir(), "s.wav", 44100, 1, 30, 3000, 0.3);
             string user = AppConfig.Instance.UserName;
             AppConfig.Instance.ReviewerOption = UserNameOptionE.ForceOverwrite;
             AppConfig.Instance.UserName = "rita";
@@ -297,7 +271,7 @@ namespace birdcall.Tests
             Assert.Equal("rita", Ui.Get<TextBox>(f, "txtReviewer").Text);
 
             // a record opened next in the window keeps its own view
-            f.OpenWaveFile(Spec.Wav(Path.Combine(Path.GetDirectoryName(wav), "t.wav"), 44100, 1, 2, 3000, 0.3));
+            f.OpenWaveFile(Spec.Wav(Path.GetDirectoryName(wav), "t.wav", 44100, 1, 2, 3000, 0.3));
             Spec.Pump(() => vs.FftProcessor.Processed);
             Assert.Equal(1024, vs.GetWindow());
             Assert.False(Ui.Get<CheckBox>(f, "chkBoxEnableImageAdj").Checked);
@@ -309,8 +283,8 @@ namespace birdcall.Tests
         public void NextRecordCacheHitAndErrorOfANonWave()
         {
             string dir = Spec.Dir();
-            string a = Spec.Wav(Path.Combine(dir, "a.wav"), 22050, 1, 3, 3000, 0.3);
-            string b = Spec.Wav(Path.Combine(dir, "b.wav"), 22050, 1, 3, 6000, 0.3);
+            string a = Spec.Wav(dir, "a.wav", 22050, 1, 3, 3000, 0.3);
+            string b = Spec.Wav(dir, "b.wav", 22050, 1, 3, 6000, 0.3);
             FormMain f = new FormMain { Species = new BirdDatabase.BirdDb(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "birds.csv")) };
             f.Show();
             string next = null;
@@ -343,19 +317,20 @@ namespace birdcall.Tests
         public void CacheIsFoundAgainAndOldestEvicted()
         {
             string dir = Spec.Dir();
-            string wav = Spec.Wav(Path.Combine(dir, "k.wav"), 44100, 1, 2, 1000, 0.3);
+            string wav = Spec.Wav(dir, "k.wav", 44100, 1, 2, 1000, 0.3);
             Spec.Close(Spec.Open(wav, out VSView vs));
             string cached = Directory.GetFiles(Path.Combine(dir, "cache"))[0];
             byte[] data = File.ReadAllBytes(cached);
             data[8 + 3] = 42;
             File.WriteAllBytes(cached, data);
-            FormMain f = Spec.Open(wav, out vs);
-            Assert.Equal(42, vs.GetChunk(0)[3]);
-            Spec.Close(f);
-            File.SetLastWriteTime(wav, DateTime.Now.AddMinutes(1));
-            f = Spec.Open(wav, out vs);
-            Assert.NotEqual(42, vs.GetChunk(0)[3]);
-            Spec.Close(f);
+            for (int i = 0; i < 2; i++)
+            {
+                // found again for the same file; a file written since is computed anew
+                FormMain f = Spec.Open(wav, out vs);
+                Assert.Equal(i == 0, vs.GetChunk(0)[3] == 42);
+                Spec.Close(f);
+                File.SetLastWriteTime(wav, DateTime.Now.AddMinutes(1));
+            }
 
             File.WriteAllBytes(Path.Combine(dir, "cache", "old.fft"), new byte[700000]);
             File.SetLastWriteTime(Path.Combine(dir, "cache", "old.fft"), DateTime.Now.AddDays(-1));

@@ -14,7 +14,7 @@ namespace birdcall.Tests
         // 44100 Hz, 1024 a chunk: 2000 Hz from chunk 43 to 86, 5000 Hz from chunk 129 to 172.
         static string Record(string dir, string name = "r.wav")
         {
-            return Spec.Wav(Path.Combine(dir, name), 44100, 1, 1, 0, 0, 1, 2000, 0.5, 1, 0, 0, 1, 5000, 0.5, 2, 0, 0);
+            return Spec.Wav(dir, name, 44100, 1, 1, 0, 0, 1, 2000, 0.5, 1, 0, 0, 1, 5000, 0.5, 2, 0, 0);
         }
 
         static void Drag(VSView vs, int x1, int y1, int x2, int y2, bool shift = false)
@@ -203,7 +203,7 @@ namespace birdcall.Tests
         {
             string dir = Spec.Dir();
             string session = Directory.CreateDirectory(Path.Combine(dir, "session")).FullName;
-            string rec = Spec.Wav(Path.Combine(session, "r.wav"), 32000, 1, 1, 0, 0, 1, 2000, 0.5, 1, 0, 0, 1, 5000, 0.5, 1, 0, 0);
+            string rec = Spec.Wav(session, "r.wav", 32000, 1, 1, 0, 0, 1, 2000, 0.5, 1, 0, 0, 1, 5000, 0.5, 1, 0, 0);
             FormMain f = Started(rec, out VSView vs);
             Tag(vs, 31, 62, 2000, "AMRO");
             Tag(vs, 94, 125, 5000, "SOSP");
