@@ -12,12 +12,13 @@ using Xunit;
 
 namespace birdcall.Tests
 {
-    public class MainWindowTests : IDisposable
+    public class MainWindowTests : FormTests
     {
         readonly AppConfig m_saved = AppConfig.Load();
 
-        public void Dispose()
+        public override void Dispose()
         {
+            base.Dispose();
             // The settings on disk as they were; the next Instance reads them again.
             m_saved.Save();
             ForgetConfig();

@@ -94,7 +94,7 @@ namespace birdcall.Tests
     }
 
     [Collection("FormMain")]
-    public class SpectrumTests
+    public class SpectrumTests : FormTests
     {
         [Fact]
         public void OpenShowsInfoToneScaleOverviewAndMouseReadout()

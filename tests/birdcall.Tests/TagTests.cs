@@ -9,7 +9,7 @@ using VSView = VisualSpectrumView.VisualSpectrumView;
 namespace birdcall.Tests
 {
     [Collection("FormMain")]
-    public class TagTests
+    public class TagTests : FormTests
     {
         // 44100 Hz, 1024 a chunk: 2000 Hz from chunk 43 to 86, 5000 Hz from chunk 129 to 172.
         static string Record(string dir, string name = "r.wav")

@@ -112,4 +112,25 @@ namespace birdcall.Tests
             return DialogResult.OK;
         }
     }
+
+    /// <summary>
+    /// Base of the test classes that open forms: what a test left open is closed after it, its
+    /// unsaved changes dropped, so no later test meets it.
+    /// </summary>
+    public abstract class FormTests : IDisposable
+    {
+        public virtual void Dispose()
+        {
+            Ui.WithDialogs(() =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.IsDisposed)
+                    {
+                        f.Close();
+                    }
+                }
+            }, d => DialogResult.No);
+        }
+    }
 }

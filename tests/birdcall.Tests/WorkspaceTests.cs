@@ -7,7 +7,7 @@ using Xunit;
 
 namespace birdcall.Tests
 {
-    public class WorkspaceTests
+    public class WorkspaceTests : FormTests
     {
         /// <summary>
         /// A session folder holding silent 16-bit mono records of the given names.
