@@ -93,6 +93,8 @@ namespace birdcall
 
             this.vsView.BorderStyle = BorderStyle.None;
 
+            // The form sees the keys before the focused spectrum view, so Space reaches play and pause.
+            this.KeyPreview = true;
             this.KeyDown += new KeyEventHandler(MainFormKeyDownEventHandler);
 
             this.flowLayoutPanelMisc.ClientSizeChanged += new EventHandler(flowLayoutPanelMisc_ClientSizeChanged);
