@@ -689,8 +689,54 @@ namespace birdcall
 
         private string GenSessionReportCSV(Session s, string csvFileName)
         {
-            // This currently produces an empty report.
-            return "";
+            Dictionary<string, int> session_sum = new Dictionary<string, int>();
+            string csvString = "";
+            csvString += SnippetBirdlistFile();
+            csvString += "\r\n";
+            csvString += "RECORD FILE,BIRD,COUNT\r\n";
+
+            foreach (string fn in s.GetRecords())
+            {
+                Dictionary<string, int> rec_sum = BirdtagsLoadSummaryDictionary(fn);
+                csvString += ("Record file " + fn + "\r\n");
+                foreach (string code in rec_sum.Keys)
+                {
+                    BirdInfo bi = m_species.FindBird(code);
+                    if (bi != null)
+                    {
+                        csvString += ("," + bi.Name + "," + rec_sum[code].ToString() + "\r\n");
+                    }
+                    else
+                    {
+                        csvString += (",Unknown(" + code + ")," + rec_sum[code].ToString() + "\r\n");
+                    }
+                    if (session_sum.ContainsKey(code))
+                    {
+                        session_sum[code] += rec_sum[code];
+                    }
+                    else
+                    {
+                        session_sum[code] = rec_sum[code];
+                    }
+                }
+            }
+
+            csvString += (",,,\r\n");
+            csvString += "--- SESSION SUM ---\r\n";
+            foreach (string code in session_sum.Keys)
+            {
+                BirdInfo bi = m_species.FindBird(code);
+                if (bi != null)
+                {
+                    csvString += ("," + bi.Name + "," + session_sum[code].ToString() + "\r\n");
+                }
+                else
+                {
+                    csvString += (",Unknown(" + code + ")," + session_sum[code].ToString() + "\r\n");
+                }
+            }
+
+            return csvString;
         }
 
         private string SearchFile(string start_path, string fileName)
@@ -884,8 +930,7 @@ namespace birdcall
                                     float offset_sample;
 
                                     // The loop runs until the position passes the tag end plus 0.5
-                                    // s of trailing sound. If TryReadFloat fails before that
-                                    // point, the position stops moving and the loop does not end.
+                                    // s of trailing sound, or until the record ends.
                                     while (fr.CurrentTime.TotalSeconds < (tag.TimeSecond + tag.Duration + tag_share_sec))
                                     {
                                         if (fr.TryReadFloat(out tmp))
@@ -927,6 +972,10 @@ namespace birdcall
                                                 ewbt.DurationSamples += upsample;
                                             }
                                             ewbt.TotalSamples += upsample;
+                                        }
+                                        else
+                                        {
+                                            break;
                                         }
                                     }
 
@@ -970,8 +1019,12 @@ namespace birdcall
             }
             catch (System.IO.IOException e)
             {
-                // Only IOException is caught, and the result becomes null. Any other exception
-                // escapes after the writer is closed.
+                // A file that can't be written (in use, or no access) makes the result null. Any
+                // other exception escapes after the writer is closed.
+                eis = null;
+            }
+            catch (UnauthorizedAccessException e)
+            {
                 eis = null;
             }
             finally

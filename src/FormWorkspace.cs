@@ -980,6 +980,18 @@ namespace birdcall
 			}
 		}
 
+		private void saveSessionReportCSVToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			TreeNode node = this.tvWorkspace.SelectedNode;
+			if( node != null ) {
+				if( node.Level == 1 ) {
+					BaReport report = new BaReport(GetSpecies());
+					Session s = (Session)node.Tag;
+					report.BuildSessionReport(s);
+				}
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null) {
@@ -1025,6 +1037,7 @@ namespace birdcall
 			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
 			this.saveTier1ReportCSVToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.exportSyntheticWaveFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.saveSessionReportCSVToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			((System.ComponentModel.ISupportInitialize)(this.spMain)).BeginInit();
 			this.spMain.Panel1.SuspendLayout();
 			this.spMain.Panel2.SuspendLayout();
@@ -1237,9 +1250,10 @@ namespace birdcall
 				this.refreshRecordsToolStripMenuItem,
 				this.toolStripSeparator2,
 				this.exportCollectionToolStripMenuItem,
-				this.exportSyntheticWaveFileToolStripMenuItem});
+				this.exportSyntheticWaveFileToolStripMenuItem,
+				this.saveSessionReportCSVToolStripMenuItem});
 			this.contextMenuStripPopSs.Name = "contextMenuStripPopSs";
-			this.contextMenuStripPopSs.Size = new System.Drawing.Size(227, 142);
+			this.contextMenuStripPopSs.Size = new System.Drawing.Size(227, 164);
 			// 
 			// editSessionToolStripMenuItem
 			// 
@@ -1340,6 +1354,14 @@ namespace birdcall
 			this.exportSyntheticWaveFileToolStripMenuItem.Text = "Export Synthetic Wave (.wav)";
 			this.exportSyntheticWaveFileToolStripMenuItem.Click += new System.EventHandler(this.exportSyntheticWaveFileToolStripMenuItem_Click);
 			// 
+			// saveSessionReportCSVToolStripMenuItem
+			// 
+			this.saveSessionReportCSVToolStripMenuItem.Image = global::birdcall.Properties.Resources.document_save_5;
+			this.saveSessionReportCSVToolStripMenuItem.Name = "saveSessionReportCSVToolStripMenuItem";
+			this.saveSessionReportCSVToolStripMenuItem.Size = new System.Drawing.Size(226, 22);
+			this.saveSessionReportCSVToolStripMenuItem.Text = "Save Session Report CSV";
+			this.saveSessionReportCSVToolStripMenuItem.Click += new System.EventHandler(this.saveSessionReportCSVToolStripMenuItem_Click);
+			// 
 			// FormWorkspace
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -1403,5 +1425,6 @@ namespace birdcall
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
 		private System.Windows.Forms.ToolStripMenuItem exportCollectionToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem exportSyntheticWaveFileToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem saveSessionReportCSVToolStripMenuItem;
 	}
 }
