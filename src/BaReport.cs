@@ -689,54 +689,11 @@ namespace birdcall
 
         private string GenSessionReportCSV(Session s, string csvFileName)
         {
-            Dictionary<string, int> session_sum = new Dictionary<string, int>();
-            string csvString = "";
-            csvString += SnippetBirdlistFile();
-            csvString += "\r\n";
-            csvString += "RECORD FILE,BIRD,COUNT\r\n";
-
-            foreach (string fn in s.GetRecords())
-            {
-                Dictionary<string, int> rec_sum = BirdtagsLoadSummaryDictionary(fn);
-                csvString += ("Record file " + fn + "\r\n");
-                foreach (string code in rec_sum.Keys)
-                {
-                    BirdInfo bi = m_species.FindBird(code);
-                    if (bi != null)
-                    {
-                        csvString += ("," + bi.Name + "," + rec_sum[code].ToString() + "\r\n");
-                    }
-                    else
-                    {
-                        csvString += (",Unknown(" + code + ")," + rec_sum[code].ToString() + "\r\n");
-                    }
-                    if (session_sum.ContainsKey(code))
-                    {
-                        session_sum[code] += rec_sum[code];
-                    }
-                    else
-                    {
-                        session_sum[code] = rec_sum[code];
-                    }
-                }
-            }
-
-            csvString += (",,,\r\n");
-            csvString += "--- SESSION SUM ---\r\n";
-            foreach (string code in session_sum.Keys)
-            {
-                BirdInfo bi = m_species.FindBird(code);
-                if (bi != null)
-                {
-                    csvString += ("," + bi.Name + "," + session_sum[code].ToString() + "\r\n");
-                }
-                else
-                {
-                    csvString += (",Unknown(" + code + ")," + session_sum[code].ToString() + "\r\n");
-                }
-            }
-
-            return csvString;
+            // The workspace report of a workspace that holds this session alone.
+            Workspace ws = new Workspace();
+            ws.AddSession(s.SessionPath);
+            bool allDone;
+            return GenWorkspaceReportCSV(ws, out allDone).Replace("--- WORKSPACE SUM ---", "--- SESSION SUM ---");
         }
 
         private string SearchFile(string start_path, string fileName)

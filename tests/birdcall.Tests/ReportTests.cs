@@ -45,15 +45,6 @@ namespace birdcall.Tests
             Record(Night, "SM2_20120521_220000.wav", 2000, 610, RecordWorkStatus.eRecordEdited,
                 T("AMRO", 10.0, 1.0), T("AMRO", 300.0, 1.0), T("BLJA", 605.0, 1.0));
 
-            // The test runner shadow-copies the program away from the files shipped beside it.
-            string prog = Path.GetDirectoryName(typeof(BaReport).Assembly.Location);
-            foreach (string f in new[] { "birds.csv", "bcl_style.css", "export_lib.rb", "export_session.erb" })
-            {
-                if (!File.Exists(Path.Combine(prog, f)))
-                {
-                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(prog, f));
-                }
-            }
             Main = new FormMDIMain { IsMdiContainer = true, Species = new BirdDb("birds.csv") };
             Ws = new Workspace { Filename = Path.Combine(Root, "field.ws") };
             Ws.AddSession(Normal);
