@@ -23,7 +23,7 @@ namespace birdcall.Tests
             return dir;
         }
 
-        public static void WriteWave(string file, int rate, double seconds)
+        static void WriteWave(string file, int rate, double seconds)
         {
             int samples = (int)(rate * seconds);
             using (BinaryWriter w = new BinaryWriter(File.Create(file)))
