@@ -748,13 +748,17 @@ namespace birdcall
                         WaveFileWriter fw = new WaveFileWriter(Path.Combine(path, wav_file_name), fr.WaveFormat);
                         fr.CurrentTime = TimeSpan.FromSeconds(tag.TimeSecond);
                         float sample;
-                        // The position is compared against the tag end after each read. If
-                        // TryReadFloat fails, the position stops moving and the loop does not end.
+                        // The position is compared against the tag end after each read; the clip
+                        // also ends with the record.
                         while (fr.CurrentTime.TotalSeconds < (tag.TimeSecond + tag.Duration))
                         {
                             if (fr.TryReadFloat(out sample))
                             {
                                 fw.WriteSample(sample);
+                            }
+                            else
+                            {
+                                break;
                             }
                         }
                         fw.Close();

@@ -34,7 +34,7 @@ namespace birdcall.Tests
             // normal: a record named with its start time (finished) and one without (edited)
             string rec = Record(Normal, "SM2_20120521_053000.wav", 16000, 12, RecordWorkStatus.eDone,
                 T("AMRO", 1.0, 0.5), T("AMRO", 3.0, 0.4), T("BLJA", 0.2, 0.3), T("XXXX", 6.0, 0.5));
-            Record(Normal, "plain.wav", 32000, 8, RecordWorkStatus.eRecordEdited, T("NOCA", 2.0, 1.0), T("AMRO", 7.6, 0.3));
+            Record(Normal, "plain.wav", 32000, 8, RecordWorkStatus.eRecordEdited, T("NOCA", 2.0, 1.0), T("AMRO", 7.6, 0.6));
             // day: two sections saved out of order; 10 s slots
             rec = Record(Day, "SM2_20120522_060000.wav", 8000, 40, RecordWorkStatus.eDone,
                 T("SOSP", 5.0, 1.0), T("SOSP", 15.0, 1.0), T("BCCH", 25.5, 1.0), T("NOCA", 31.0, 1.0));
@@ -316,7 +316,7 @@ namespace birdcall.Tests
             Assert.Equal(new[] { "NOCA", "AMRO", "AMRO", "AMRO", "BLJA", "XXXX" }, tags.Select(t => t.Code));
             Assert.Equal(new[] { 2.0, 7.6, 1.0, 3.0, 0.2, 6.0 }, tags.Select(t => t.OriginTimeSecond));
             Assert.Equal(new[] { 64000, 28800, 48000, 44800, 25600, 48000 }, tags.Select(t => t.TotalSamples), new Near());
-            Assert.Equal(new[] { 32000, 9600, 16000, 12800, 9600, 16000 }, tags.Select(t => t.DurationSamples), new Near());
+            Assert.Equal(new[] { 32000, 12800, 16000, 12800, 9600, 16000 }, tags.Select(t => t.DurationSamples), new Near());
             Assert.All(tags, t => Assert.Equal(64000, t.SilenceSamples));
             using (NAudio.Wave.WaveFileReader r = new NAudio.Wave.WaveFileReader(all))
             {
@@ -357,7 +357,7 @@ namespace birdcall.Tests
                     Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
                 string html = File.ReadAllText(Path.Combine(dir, "index.html"));
                 Assert.Contains("<h2>plain.wav</h2>", html);
-                Assert.Contains("<tr><td>American Robin</td><td>7.6 s</td><td>0.3 s</td><td><a href=\"plain_7.6.wav\">plain_7.6.wav</a></td></tr>", html);
+                Assert.Contains("<tr><td>American Robin</td><td>7.6 s</td><td>0.6 s</td><td><a href=\"plain_7.6.wav\">plain_7.6.wav</a></td></tr>", html);
                 Assert.Contains("<tr><td>XXXX</td><td>6.0 s</td><td>0.5 s</td>", html);
                 // each clip is the tag's span of its record
                 using (NAudio.Wave.WaveFileReader r = new NAudio.Wave.WaveFileReader(Path.Combine(dir, "SM2_20120521_053000_3.wav")))
