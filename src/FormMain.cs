@@ -1412,6 +1412,11 @@ namespace birdcall
                     this.toolStripDropDownButtonWorkStatus.Image = Properties.Resources.map_go;
                     this.toolStripDropDownButtonWorkStatus.Text = "Work Finished";
                     break;
+
+                default:
+                    this.toolStripDropDownButtonWorkStatus.Image = Properties.Resources.map;
+                    this.toolStripDropDownButtonWorkStatus.Text = "Work Status";
+                    break;
             }
 
             // Written before UpdateUi, which reads it to enable or disable the name boxes.

@@ -389,6 +389,7 @@ namespace birdcall
 		void tvWorkspace_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
 		{
 			if( e.Button == MouseButtons.Right ) {
+				tvWorkspace.SelectedNode = e.Node;
 				TreeNode node = tvWorkspace.SelectedNode;
 				if( node != null ) {
 					if( node.Level == 0 ) {
@@ -828,6 +829,7 @@ namespace birdcall
 					Session s = (Session)node.Tag;
 					if( s!=null ) {
 						if( new FormEditSession(s).ShowDialog() == System.Windows.Forms.DialogResult.OK ) {
+							node.Text = s.Name;
 							// Clearing and then reselecting the node makes AfterSelect fire again,
 							// which shows the edited session details in the info labels.
 							this.tvWorkspace.SelectedNode = null;

@@ -75,6 +75,7 @@ namespace birdcall.Tests
                 return DialogResult.OK;
             });
             Assert.Equal("Dawn chorus", Ui.Get<Label>(f, "labelInfoTitle").Text);
+            Assert.Equal("Dawn chorus", session.Text);
             Assert.Equal("Mode: Night\r\nPath: " + dir + "\r\n", Ui.Get<Label>(f, "labInfo").Text);
             Assert.True(f.IsDirty());
 
@@ -91,6 +92,21 @@ namespace birdcall.Tests
             Ui.Call(f, "removeAllSessionToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.Empty(f.Workspace.Sessiones);
             Assert.Empty(Tree(f).Nodes[0].Nodes);
+        }
+
+        [Fact]
+        public void RightClickMenuActsOnTheClickedNode()
+        {
+            string dir = SessionFolder("a.wav");
+            Workspace ws = new Workspace();
+            ws.AddSession(dir);
+            ws.AddSession(SessionFolder("b.wav"));
+            FormWorkspace f = Open(ws);
+            TreeNode[] sessions = Tree(f).Nodes[0].Nodes.Cast<TreeNode>().ToArray();
+            Select(f, sessions[0]);
+            Ui.Call(f, "tvWorkspace_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(sessions[1], MouseButtons.Right, 1, 0, 0));
+            Ui.Get<ToolStripMenuItem>(f, "removeSessionToolStripMenuItem").PerformClick();
+            Assert.Equal(dir, ws.Sessiones.Single().SessionPath);
         }
 
         [Fact]
