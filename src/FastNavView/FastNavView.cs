@@ -149,7 +149,7 @@ namespace FastNavView
             if ((count <= 0) && (m_view.Parent != null))
             {
                 // Before the first scroll the visible part is worked out from the view itself.
-                first = -m_view.Left / m_view.PixelsPerChunk;
+                first = m_view.ScrollOffset / m_view.PixelsPerChunk;
                 count = m_view.Parent.ClientSize.Width / m_view.PixelsPerChunk;
             }
             using (Pen pen = new Pen(Color.Yellow, 2))

@@ -128,7 +128,7 @@ namespace VisualSpectrumView
                 if (m_dragged)
                 {
                     Rectangle old = m_dragRect;
-                    int x = Math.Max(0, Math.Min(this.Width, e.X));
+                    int x = Math.Max(0, Math.Min(Math.Min(this.Width, this.RecordRight), e.X));
                     int y = Math.Max(0, Math.Min(this.Height, e.Y));
                     m_dragRect = Rectangle.FromLTRB(Math.Min(x, m_dragStart.X), Math.Min(y, m_dragStart.Y),
                                                     Math.Max(x, m_dragStart.X), Math.Max(y, m_dragStart.Y));
@@ -228,13 +228,16 @@ namespace VisualSpectrumView
         private void ShowSpeciesMenu(Point p)
         {
             Rectangle rect = m_dragRect;
+            // taken now: the view may scroll while the menu is open
+            double start = XToTime(rect.Left);
+            double end = XToTime(rect.Right);
             m_speciesMenu.Items.Clear();
             m_speciesMenu.Items.AddRange(SpeciesItems((code) =>
             {
                 BirdTag tag = new BirdTag();
                 tag.Code = code;
-                tag.TimeSecond = XToTime(rect.Left);
-                tag.Duration = XToTime(rect.Right) - tag.TimeSecond;
+                tag.TimeSecond = start;
+                tag.Duration = end - start;
                 tag.FreqLow = YToFreq(rect.Bottom);
                 tag.FreqHigh = YToFreq(rect.Top);
                 this.AddTag(tag);

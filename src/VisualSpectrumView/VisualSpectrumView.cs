@@ -9,6 +9,7 @@ using Cache;
 using NAudio.Dsp;
 using NAudio.Wave;
 using Util;
+using WPanel;
 
 namespace VisualSpectrumView
 {
@@ -91,8 +92,9 @@ namespace VisualSpectrumView
 
     /// <summary>
     /// The spectrogram of one record: each chunk a column PixelsPerChunk pixels wide, its bins
-    /// spread over the height with the low frequencies at the bottom. The control is as wide as
-    /// all its chunks and sits in a scrolling panel.
+    /// spread over the height with the low frequencies at the bottom. In a WPanelControl the
+    /// control is as wide as the panel and shows the part of all its chunks at the panel's scroll
+    /// offset; its X coordinates are the control's, the offset added where they meet the record.
     /// </summary>
     public partial class VisualSpectrumView : UserControl
     {
@@ -446,7 +448,12 @@ namespace VisualSpectrumView
             int total = this.TotalChunks;
             if (total > 0)
             {
-                this.Size = new Size(total * m_pixelsPerChunk, m_window / 2);
+                this.Height = m_window / 2;
+                WPanelControl panel = this.Parent as WPanelControl;
+                if (panel != null)
+                {
+                    panel.ContentWidth = total * m_pixelsPerChunk;
+                }
             }
         }
 
@@ -455,24 +462,44 @@ namespace VisualSpectrumView
             int total = this.TotalChunks;
             if (total > 0)
             {
-                return new Size(total * m_pixelsPerChunk, m_window / 2);
+                return new Size(this.Width, m_window / 2);
             }
             return this.Size;
         }
 
+        /// <summary>
+        /// The pixel of all the chunks at the control's left edge.
+        /// </summary>
+        internal int ScrollOffset
+        {
+            get
+            {
+                WPanelControl panel = this.Parent as WPanelControl;
+                return (panel != null) ? -panel.AutoScrollPosition.X : 0;
+            }
+        }
+
+        /// <summary>
+        /// The X just past the record's last chunk: the control may be wider than what is left.
+        /// </summary>
+        private int RecordRight
+        {
+            get { return this.TotalChunks * m_pixelsPerChunk - this.ScrollOffset; }
+        }
+
         private int TimeToX(double second)
         {
-            return (int)Math.Round(second * this.ChunksPerSecond * m_pixelsPerChunk);
+            return (int)Math.Round(second * this.ChunksPerSecond * m_pixelsPerChunk) - this.ScrollOffset;
         }
 
         private double XToTime(int x)
         {
-            return x / (double)m_pixelsPerChunk / this.ChunksPerSecond;
+            return (x + this.ScrollOffset) / (double)m_pixelsPerChunk / this.ChunksPerSecond;
         }
 
         private int XToChunk(int x)
         {
-            return x / m_pixelsPerChunk;
+            return (x + this.ScrollOffset) / m_pixelsPerChunk;
         }
 
         private int YToBin(int y)
@@ -544,6 +571,7 @@ namespace VisualSpectrumView
             Graphics g = e.Graphics;
             byte[][] chunks = m_chunks;
             Rectangle clip = Rectangle.Intersect(e.ClipRectangle, this.ClientRectangle);
+            clip.Width = Math.Min(clip.Width, this.RecordRight - clip.Left);
             if ((chunks != null) && (clip.Width > 0) && (clip.Height > 0))
             {
                 Color[] palette = this.Palette;
@@ -592,7 +620,7 @@ namespace VisualSpectrumView
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);
-            if ((e.Button == MouseButtons.Left) && (this.MouseDoubleClickEvent != null))
+            if ((e.Button == MouseButtons.Left) && (e.X < this.RecordRight) && (this.MouseDoubleClickEvent != null))
             {
                 this.MouseDoubleClickEvent(this, XToChunk(e.X));
             }

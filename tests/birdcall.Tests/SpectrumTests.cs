@@ -60,6 +60,25 @@ namespace birdcall.Tests
             return f;
         }
 
+        // The main window on a saved workspace of dir's records, and the spectrum window that a
+        // double click on the first record opens.
+        public static FormMain OpenThroughWorkspace(string dir, out VSView vs)
+        {
+            Workspace ws = new Workspace { Filename = Path.Combine(dir, "w.ws") };
+            ws.AddSession(dir);
+            ws.Save();
+            FormMDIMain main = new FormMDIMain { StartWorkspaceFile = ws.Filename };
+            main.Show();
+            FormWorkspace fw = Ui.Get<FormWorkspace>(main, "m_formWorkspace");
+            Ui.Get<TreeView>(fw, "tvWorkspace").SelectedNode = fw.Workspace.Sessiones.Single().Node.Nodes[0];
+            Ui.Call(fw, "tvWorkspace_NodeMouseDoubleClick", null, null);
+            FormMain f = main.MdiChildren.OfType<FormMain>().Single();
+            vs = Ui.Get<VSView>(f, "vsView");
+            VSView v = vs;
+            Pump(() => v.FftProcessor.Processed);
+            return f;
+        }
+
         public static void Close(FormMain f)
         {
             Ui.WithDialogs(() => f.Close(), d => DialogResult.No);
@@ -104,7 +123,8 @@ namespace birdcall.Tests
 
             string info = Ui.Get<TextBox>(f, "textBoxWaveFileInfo").Text;
             Assert.Contains("Sample Rate: 44100\r\nBits per-sample: 16\r\nChannels: 1\r\nTotal time: 00:00:04", info);
-            Assert.Equal(172, vs.Width);
+            var panel = Ui.Get<WPanel.WPanelControl>(f, "wPanelControlSpectrumView");
+            Assert.Equal(172, panel.ContentWidth);
             var scale = Ui.Get<FrequencyScaleView.FreqScaleView>(f, "freqScaleViewBar");
             Assert.Equal(512, scale.TotalBins);
 
@@ -121,9 +141,53 @@ namespace birdcall.Tests
             for (int i = 0; i < 3; i++) Spec.Click(f, "toolStripButtonZoomIn_Click");
             var nav = Ui.Get<FastNavView.FastNavView>(f, "fastNavBar");
             Ui.Call(nav, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, nav.Width / 2, 5, 0));
-            var panel = Ui.Get<WPanel.WPanelControl>(f, "wPanelControlSpectrumView");
             Assert.Equal(-(86 * 8 - panel.Width / 2), panel.AutoScrollPosition.X);
             Assert.Equal(2.32, vs.ChunkIdToTime(100).TotalSeconds, 2);
+            Spec.Close(f);
+        }
+
+        [Fact]
+        public void LongRecordAtMaximumZoomScrollsToItsEndAndPaints()
+        {
+            // 100 s: 4306 chunks, 34,448 px at 8 px a chunk; a 4 kHz tone from 99 to 99.5 s
+            string dir = Spec.Dir();
+            Spec.Wav(dir, "long.wav", 44100, 1, 99, 0, 0, 0.5, 4000, 0.5, 0.5, 0, 0);
+            FormMain f = Spec.OpenThroughWorkspace(dir, out VSView vs);
+            for (int i = 0; i < 3; i++) Spec.Click(f, "toolStripButtonZoomIn_Click");
+            var nav = Ui.Get<FastNavView.FastNavView>(f, "fastNavBar");
+            Ui.Call(nav, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, nav.Width - 1, 5, 0));
+            var panel = Ui.Get<WPanel.WPanelControl>(f, "wPanelControlSpectrumView");
+            int offset = -panel.AutoScrollPosition.X;
+            Assert.Equal(4306 * 8 - panel.ClientSize.Width, offset);
+            Assert.Equal(panel.ClientSize.Width, vs.Width);
+
+            vs.Refresh();
+            Func<double, int> x = second => (int)(second * vs.ChunksPerSecond * 8) - offset;
+            using (Bitmap b = new Bitmap(vs.Width, vs.Height))
+            {
+                vs.DrawToBitmap(b, new Rectangle(0, 0, vs.Width, vs.Height));
+                Assert.True(b.GetPixel(x(99.25), Spec.Y(vs, 4000)).R < 40);
+                Assert.True(b.GetPixel(x(98.8), Spec.Y(vs, 4000)).R > 200);
+            }
+            Spec.Mouse(vs, "OnMouseDoubleClick", x(99.25), 100, MouseButtons.Left, 2);
+            Assert.InRange(vs.PosMarkSecond, 99.2, 99.3);
+            Spec.Close(f);
+        }
+
+        [Fact]
+        public void NextRecordAfterAFinishedOneShowsItsOwnStatus()
+        {
+            string dir = Spec.Dir();
+            Spec.Wav(dir, "a.wav", 22050, 1, 1, 3000, 0.3);
+            Spec.Wav(dir, "b.wav", 22050, 1, 1, 3000, 0.3);
+            FormMain f = Spec.OpenThroughWorkspace(dir, out VSView vs);
+            var status = Ui.Get<ToolStripDropDownButton>(f, "toolStripDropDownButtonWorkStatus");
+            Spec.Click(f, "finishWorkToolStripMenuItem_Click");
+            Assert.Equal("Work Finished", status.Text);
+            Spec.Click(f, "toolStripButtonNextRecord_Click");
+            Spec.Pump(() => vs.FftProcessor.Processed);
+            Assert.Equal(Path.Combine(dir, "b.wav"), f.WaveFileName);
+            Assert.Equal("Work Status", status.Text);
             Spec.Close(f);
         }
 
@@ -151,7 +215,7 @@ namespace birdcall.Tests
             Spec.Click(f, "toolStripButtonZoomIn_Click");
             Ui.Call(f, "SpectrumViewScrollToCenter", 12.0);
             for (int i = 0; i < 4; i++) Spec.Click(f, "toolStripButtonZoomIn_Click");
-            Assert.Equal(861 * 8, vs.Width);
+            Assert.Equal(861 * 8, panel.ContentWidth);
             Assert.InRange((double)Ui.Call(f, "GetSectrumViewCenterTime"), 11.95, 12.05);
 
             // space jumps 80% of the panel
@@ -164,7 +228,8 @@ namespace birdcall.Tests
             Spec.Click(f, "fFT512ToolStripMenuItem_Click");
             Spec.Pump(() => vs.FftProcessor.Processed);
             Assert.Equal(512, vs.GetWindow());
-            Assert.Equal(new Size(1722, 256), vs.Size);
+            Assert.Equal(1722, panel.ContentWidth);
+            Assert.Equal(256, vs.Height);
             Assert.Equal(256, Ui.Get<FrequencyScaleView.FreqScaleView>(f, "freqScaleViewBar").TotalBins);
             Spec.Close(f);
         }
