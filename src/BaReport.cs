@@ -260,8 +260,8 @@ namespace birdcall
             csvString += SnippetBirdlistFile();
             if (mode == SessionMode.eNormalMode)
             {
-                // The summary adds its own species-list line, so normal mode repeats that line.
-                csvString += GenBirdtagsSummaryCSV(recordFileName);
+                // The summary starts with its own species-list line, so it takes the place of the one above.
+                csvString = GenBirdtagsSummaryCSV(recordFileName);
             }
             else if (mode == SessionMode.eDayMode)
             {
@@ -767,6 +767,7 @@ namespace birdcall
                         // Update tag info for export library
                         tag.tagWavFileName = wav_file_name;
                     }
+                    fr.Close();
 
                     eri = new ExportRecordInfo();
                     eri.Setting = setting;
@@ -786,7 +787,7 @@ namespace birdcall
             }
 
             // copy web lib depend files
-            File.Copy(appStylePath, Path.Combine(path, "bcl_style.css"));
+            File.Copy(appStylePath, Path.Combine(path, "bcl_style.css"), true);
 
             ScriptEngine el = IronRuby.Ruby.CreateEngine();
             List<string> el_path = el.GetSearchPaths().ToList();
@@ -831,6 +832,7 @@ namespace birdcall
             float tag_silence_sec = 2.0f;
             double tag_share_sec = 0.5;
             WaveFileWriter fw = null;
+            WaveFileReader fr = null;
 
             try
             {
@@ -850,15 +852,14 @@ namespace birdcall
                         ewr.Operator = setting.Operator;
                         ewr.SampleRate = https_dl_sampleRate;
 
-                        WaveFileReader fr = new WaveFileReader(fn);
+                        fr = new WaveFileReader(fn);
 
                         // VERY IMPORTANT
                         if (fr.WaveFormat.SampleRate <= https_dl_sampleRate) // do not upsample
                         {
-                            // Integer ratio, so non-divisor rates round down. For example, 8000 Hz
-                            // gives 4 and 22050 Hz gives 1, so a 22050 Hz source is copied
-                            // unchanged while the header still says 32000 Hz.
-                            int upsample = https_dl_sampleRate / fr.WaveFormat.SampleRate;
+                            // The ratio of the rates: 8000 Hz gives 4, and 22050 Hz gives about
+                            // 1.45, so each of its source samples becomes 1 or 2 output samples.
+                            double upsample = (double)https_dl_sampleRate / fr.WaveFormat.SampleRate;
                             foreach (BirdTag tag in loadedTags)
                             {
                                 // A null or empty code exports every tag; otherwise only tags with
@@ -887,6 +888,8 @@ namespace birdcall
                                     ewbt.OriginTimeSecond = tag.TimeSecond;
 
                                     float sample_prev = 0.0f;
+                                    double upsample_due = 0.0;
+                                    int upsample_count;
                                     int i;
                                     float offset_sample;
 
@@ -896,24 +899,28 @@ namespace birdcall
                                     {
                                         if (fr.TryReadFloat(out tmp))
                                         {
+                                            // the whole output samples that this source sample is due
+                                            upsample_due += upsample;
+                                            upsample_count = (int)upsample_due;
+                                            upsample_due -= upsample_count;
                                             // VERY IMPORTANT
                                             // if samples rate is lower than 32000,
                                             // then insert interpolated samples between 2 sample points.
-                                            if (upsample > 1)
+                                            if (upsample_count > 1)
                                             {
-                                                for (i = 0; i < upsample; i++)
+                                                for (i = 0; i < upsample_count; i++)
                                                 {
                                                     // Linear steps from the previous sample to the
                                                     // current one, ending exactly on the current sample.
                                                     // With upsample 4 the steps are prev, prev+1/3 d,
                                                     // prev+2/3 d and tmp, where d = tmp - prev. The
                                                     // first source sample of each tag ramps from 0.
-                                                    offset_sample = sample_prev + (tmp - sample_prev) * i / (upsample - 1);
+                                                    offset_sample = sample_prev + (tmp - sample_prev) * i / (upsample_count - 1);
                                                     fw.WriteSample(offset_sample);
                                                     sample_avg += offset_sample;
                                                 }
                                             }
-                                            else // sample rate more than/equal 32000
+                                            else // one output sample for this source sample
                                             {
                                                 fw.WriteSample(tmp);
                                                 sample_avg += tmp;
@@ -923,16 +930,16 @@ namespace birdcall
                                             if (fr.CurrentTime.TotalSeconds < tag.TimeSecond)
                                             {
                                                 // These counters are in output samples, so each
-                                                // source sample adds the upsample factor. The counts
+                                                // source sample adds the samples it gave. The counts
                                                 // are taken after the read, so they use the position
                                                 // past the sample just read.
-                                                ewbt.OffsetSamples += upsample;
+                                                ewbt.OffsetSamples += upsample_count;
                                             }
                                             else if (fr.CurrentTime.TotalSeconds < (tag.TimeSecond + tag.Duration))
                                             {
-                                                ewbt.DurationSamples += upsample;
+                                                ewbt.DurationSamples += upsample_count;
                                             }
-                                            ewbt.TotalSamples += upsample;
+                                            ewbt.TotalSamples += upsample_count;
                                         }
                                         else
                                         {
@@ -965,6 +972,7 @@ namespace birdcall
                                 eis.Records.Add(ewr);
                             }
                         }
+                        fr.Close();
                     }
                 }
 
@@ -993,6 +1001,10 @@ namespace birdcall
                 if (fw != null)
                 {
                     fw.Close();
+                }
+                if (fr != null)
+                {
+                    fr.Close();
                 }
             }
             return eis;

@@ -60,9 +60,9 @@ namespace birdcall
 
         private bool filter_function(string item, string filter)
         {
-            string[] parts = item.Split('-');
+            string[] parts = item.Split(new string[] { " - " }, StringSplitOptions.None);
 
-            // Matches if the filter prefixes either side of the first hyphen. Both strings arrive
+            // Matches if the filter prefixes either side of the " - " separator. Both strings arrive
             // lowercased and the filter trimmed, so "war" finds "Warbler - Sylvia". The match is
             // by prefix only, not anywhere in the name.
             return parts[0].Trim().StartsWith(filter) || (parts.Length>1 && parts[1].Trim().StartsWith(filter));
@@ -75,6 +75,8 @@ namespace birdcall
                 listBoxSrc.DataSource = m_src;
             else
                 listBoxSrc.DataSource = m_src.Where(item => filter_function(item.ToLower(), s)).ToList();
+            // a list that the filter empties leaves nothing to export
+            butExport.Enabled = listBoxSrc.SelectedIndex >= 0;
         }
 
         private void rbSelectAll_CheckedChanged(object sender, EventArgs e)
@@ -95,8 +97,7 @@ namespace birdcall
 
         private void listBoxSrc_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!butExport.Enabled)
-                butExport.Enabled = true;
+            butExport.Enabled = AllSelected || listBoxSrc.SelectedIndex >= 0;
         }
 
         private string GetExportFilenameBase()
@@ -106,8 +107,8 @@ namespace birdcall
                 return filename;
             else
             {
-                // Assumes a selection exists; the export button stays disabled in single-species
-                // mode until the index is set.
+                // Assumes a selection exists; the export button is disabled in single-species
+                // mode while nothing is selected.
                 string item = (string)listBoxSrc.SelectedItem;
                 // The " - " separator becomes a dot, so "Robin - Erithacus" in session "S1" gives
                 // "Robin.Erithacus.S1".
@@ -117,57 +118,59 @@ namespace birdcall
 
         private void butExport_Click(object sender, EventArgs e)
         {
-            SaveFileDialog dlg = new SaveFileDialog();
-            dlg.Title = "Export bird call (Synthetic Wave File)";
-            dlg.FileName = GetExportFilenameBase()+ ".wav";
-            dlg.AddExtension = true;
-            dlg.Filter = "Wave file (*.wav)|*.wav";
-            // SessionPath is treated as a folder: combining it with "../" and normalizing opens
-            // the dialog in its parent, where sibling session exports sit.
-            dlg.InitialDirectory = System.IO.Path.GetFullPath(System.IO.Path.Combine(Session.SessionPath, "../"));
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            using (SaveFileDialog dlg = new SaveFileDialog())
             {
-                string exportPath = dlg.FileName;
+                dlg.Title = "Export bird call (Synthetic Wave File)";
+                dlg.FileName = GetExportFilenameBase()+ ".wav";
+                dlg.AddExtension = true;
+                dlg.Filter = "Wave file (*.wav)|*.wav";
+                // SessionPath is treated as a folder: combining it with "../" and normalizing opens
+                // the dialog in its parent, where sibling session exports sit.
+                dlg.InitialDirectory = System.IO.Path.GetFullPath(System.IO.Path.Combine(Session.SessionPath, "../"));
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    string exportPath = dlg.FileName;
 
-                var report = new BaReport(Species);
-                string species = null;
-                if (!AllSelected && listBoxSrc.SelectedIndex>=0)
-                {
-                    string[] parts = null;
-                    // The split is on " - " so a name containing a bare hyphen stays whole; the
-                    // first part, before the separator, is what the export filters on. A null
-                    // species means all species.
-                    parts = ((string)listBoxSrc.SelectedItem).Split(new string[] { " - " }, StringSplitOptions.None);
-                    if (parts.Length > 0)
-                        species = parts[0];
-                }
+                    var report = new BaReport(Species);
+                    string species = null;
+                    if (!AllSelected && listBoxSrc.SelectedIndex>=0)
+                    {
+                        string[] parts = null;
+                        // The split is on " - " so a name containing a bare hyphen stays whole; the
+                        // first part, before the separator, is what the export filters on. A null
+                        // species means all species.
+                        parts = ((string)listBoxSrc.SelectedItem).Split(new string[] { " - " }, StringSplitOptions.None);
+                        if (parts.Length > 0)
+                            species = parts[0];
+                    }
 
-                var result = report.ExportSessionWaveFile(Session, exportPath, species);
-                // A null result means the file could not be written, while an empty record list
-                // means the write worked but matched no tags, so the two get different messages.
-                if (result != null)
-                {
-                    if (result.Records.Count == 0)
+                    var result = report.ExportSessionWaveFile(Session, exportPath, species);
+                    // A null result means the file could not be written, while an empty record list
+                    // means the write worked but matched no tags, so the two get different messages.
+                    if (result != null)
                     {
-                        MessageBox.Show(string.Format("No tags for {0} in this session.", AllSelected ? "all species" : "'"+listBoxSrc.SelectedItem+"'"), "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        return;
+                        if (result.Records.Count == 0)
+                        {
+                            MessageBox.Show(string.Format("No tags for {0} in this session.", AllSelected ? "all species" : "'"+listBoxSrc.SelectedItem+"'"), "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            return;
+                        }
+                        string str = "Export birdcall lib to \"" + dlg.FileName + "\" complete.\r\n";
+                        str += "\r\n";
+                        int tagCount = 0;
+                        foreach (var record in result.Records)
+                        {
+                            tagCount += record.Tags.Count;
+                        }
+                        str += string.Format("Exported {0} tags from {1} record files.", tagCount, result.Records.Count);
+                        MessageBox.Show(str, "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        // Setting DialogResult closes the dialog only on a successful export; the
+                        // empty and failure cases leave it open.
+                        DialogResult = DialogResult.OK;
                     }
-                    string str = "Export birdcall lib to \"" + dlg.FileName + "\" complete.\r\n";
-                    str += "\r\n";
-                    int tagCount = 0;
-                    foreach (var record in result.Records)
+                    else
                     {
-                        tagCount += record.Tags.Count;
+                        MessageBox.Show("Can't write to file \"" + dlg.FileName + "\".\r\nPlease make sure it is not currently opened.", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
-                    str += string.Format("Exported {0} tags from {1} record files.", tagCount, result.Records.Count);
-                    MessageBox.Show(str, "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    // Setting DialogResult closes the dialog only on a successful export; the
-                    // empty and failure cases leave it open.
-                    DialogResult = DialogResult.OK;
-                }
-                else
-                {
-                    MessageBox.Show("Can't write to file \"" + dlg.FileName + "\".\r\nPlease make sure it is not currently opened.", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }

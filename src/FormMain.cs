@@ -350,7 +350,8 @@ namespace birdcall
                     case DialogResult.No:
                         break;
                     case DialogResult.Yes:
-                        this.SaveUserData();
+                        // A failed save keeps the form open with its tags.
+                        e.Cancel = (this.SaveUserData() == false);
                         break;
                     case DialogResult.Cancel:
                         e.Cancel = true;
@@ -378,19 +379,28 @@ namespace birdcall
             {
                 WaveStream readerStream = new WaveFileReader(fileName);
 
-                if (readerStream.WaveFormat.Encoding != WaveFormatEncoding.Pcm)
+                try
                 {
-                    // The block-align stream wraps the converter so positions set from the UI land
-                    // on whole sample frames.
-                    readerStream = NAudio.Wave.WaveFormatConversionStream.CreatePcmStream(readerStream);
-                    readerStream = new NAudio.Wave.BlockAlignReductionStream(readerStream);
-                }
+                    if (readerStream.WaveFormat.Encoding != WaveFormatEncoding.Pcm)
+                    {
+                        // The block-align stream wraps the converter so positions set from the UI land
+                        // on whole sample frames.
+                        readerStream = NAudio.Wave.WaveFormatConversionStream.CreatePcmStream(readerStream);
+                        readerStream = new NAudio.Wave.BlockAlignReductionStream(readerStream);
+                    }
 
-                if (readerStream.WaveFormat.BitsPerSample != 16)
+                    if (readerStream.WaveFormat.BitsPerSample != 16)
+                    {
+                        var format = new WaveFormat(readerStream.WaveFormat.SampleRate,
+                            16, readerStream.WaveFormat.Channels);
+                        readerStream = new NAudio.Wave.WaveFormatConversionStream(format, readerStream);
+                    }
+                }
+                catch
                 {
-                    var format = new WaveFormat(readerStream.WaveFormat.SampleRate,
-                        16, readerStream.WaveFormat.Channels);
-                    readerStream = new NAudio.Wave.WaveFormatConversionStream(format, readerStream);
+                    // A format that can't be converted leaves no file open.
+                    readerStream.Dispose();
+                    throw;
                 }
 
                 inputStream = new WaveChannel32(readerStream);
@@ -424,10 +434,14 @@ namespace birdcall
                 // the new file is loaded.
                 if (m_waveFileName != null)
                 {
-                    // save user data (tag etc) for a record first
+                    // save user data (tag etc) for a record first; a wave lib is not opened again,
+                    // and a failed save keeps the record shown with its tags
                     this.SaveSettings();
                     this.StopPlayWaveFile();
-                    this.SaveUserData();
+                    if (this.SaveUserData(false) == false)
+                    {
+                        return;
+                    }
                 }
 
                 try
@@ -1196,10 +1210,10 @@ namespace birdcall
         }
 
         /// <summary>
-        /// Saves tags into the session folder beside the file. In wave-lib mode the stream is
-        /// released first and the file reopened after.
+        /// Saves tags into the session folder beside the file, and tells the user when that fails.
+        /// In wave-lib mode the stream is released first and the file reopened after a save.
         /// </summary>
-        public bool SaveUserData()
+        public bool SaveUserData(bool reopenWaveLib = true)
         {
             bool result = false;
             string folder = Path.Combine(Path.GetDirectoryName(m_waveFileName), AppParam.SESSION_DIR);
@@ -1230,7 +1244,7 @@ namespace birdcall
                     }
                 }
 
-                if (this.vsView.WaveLibMode == true)
+                if ((this.vsView.WaveLibMode == true) && (result == true) && reopenWaveLib)
                 {
                     string file = this.m_waveFileName;
                     // Clearing the name makes OpenWaveFile treat the same file as new and reload
@@ -1239,11 +1253,21 @@ namespace birdcall
                     this.OpenWaveFile(file);
                     this.ResetPlayPosion();
                 }
+                else if ((this.vsView.WaveLibMode == true) && (result == false))
+                {
+                    // A failed save keeps the tags shown: only the released stream is opened again.
+                    m_mainOutputStream = CreateInputStream(m_waveFileName);
+                    this.m_waveOutDevice.Init(m_mainOutputStream);
+                }
 
 
             }
             catch
             {
+            }
+            if (result == false)
+            {
+                MessageBox.Show("Save tags of '" + m_waveFileName + "' ERROR.", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return result;
         }

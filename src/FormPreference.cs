@@ -207,6 +207,10 @@ namespace birdcall
                 // config is rounded up to the next slider step on save.
                 config.GlobalCacheSizeMb = m_range[tbCacheSize.Value];
             }
+            else
+            {
+                return valid;
+            }
 
 			// Save user settings
 	        config.UserName = txtCurrentUser.Text.Trim();

@@ -39,6 +39,7 @@ namespace birdcall
                 }
                 catch
                 {
+                    sk1.Close();
                     return false;
                 }
                 sk1.Close();
@@ -77,6 +78,7 @@ namespace birdcall
             }
             catch
             {
+                sk1.Close();
                 return val;
             }
             sk1.Close();

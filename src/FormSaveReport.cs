@@ -48,7 +48,7 @@ namespace birdcall
         {
             if (rbDefaultSavePath.Checked) {
                 tbUserInput.Enabled = false;
-                butBrowse.Enabled = true;
+                butBrowse.Enabled = false;
                 butOk.Enabled = true;
             }
         }

@@ -828,12 +828,14 @@ namespace birdcall
 				if( node.Level == 1 ) {
 					Session s = (Session)node.Tag;
 					if( s!=null ) {
-						if( new FormEditSession(s).ShowDialog() == System.Windows.Forms.DialogResult.OK ) {
-							node.Text = s.Name;
-							// Clearing and then reselecting the node makes AfterSelect fire again,
-							// which shows the edited session details in the info labels.
-							this.tvWorkspace.SelectedNode = null;
-							this.tvWorkspace.SelectedNode = node;
+						using( FormEditSession frmEdit = new FormEditSession(s) ) {
+							if( frmEdit.ShowDialog() == System.Windows.Forms.DialogResult.OK ) {
+								node.Text = s.Name;
+								// Clearing and then reselecting the node makes AfterSelect fire again,
+								// which shows the edited session details in the info labels.
+								this.tvWorkspace.SelectedNode = null;
+								this.tvWorkspace.SelectedNode = node;
+							}
 						}
 					}
 				}                
@@ -977,6 +979,7 @@ namespace birdcall
 						frmExport.Species = GetSpecies();
 						frmExport.Session = s;
 						frmExport.ShowDialog();
+						frmExport.Dispose();
 					}
 				}
 			}

@@ -150,17 +150,21 @@ namespace birdcall.Tests
             m_ws.Menu("toolStripMenuItemSaveBirdcallsDetailCSV_Click");
             m_ws.Menu("saveTier1ReportCSVToolStripMenuItem_Click");
             string custom = Path.Combine(m_ws.Root, "my summary.csv");
-            bool okWithEmptyPath = true;
+            bool okWithEmptyPath = true, browseWithDefault = true;
             m_ws.Menu("toolStripMenuItemSaveCSV_Click", f =>
             {
                 Ui.Get<RadioButton>(f, "rbUserInputPath").Checked = true;
                 okWithEmptyPath = Ui.Get<Button>(f, "butOk").Enabled;
+                Ui.Get<RadioButton>(f, "rbDefaultSavePath").Checked = true;
+                browseWithDefault = Ui.Get<Button>(f, "butBrowse").Enabled;
+                Ui.Get<RadioButton>(f, "rbUserInputPath").Checked = true;
                 Ui.Get<TextBox>(f, "tbUserInput").Text = custom;
                 Ui.Get<Button>(f, "butOk").PerformClick();
                 return DialogResult.None;
             });
 
             Assert.False(okWithEmptyPath);
+            Assert.False(browseWithDefault);
             string detail = Read(rec + ".detail.day.final.csv");
             Assert.Equal(detail, Read(rec + ".detail.day.final.001.csv"));
             Assert.StartsWith("SPECIES LIST FILE NAME,birds.csv\nRECORD FILE NAME,SM2_20120522_060000.wav\n" +
@@ -298,6 +302,19 @@ namespace birdcall.Tests
             Assert.Equal("No tags for 'SOSP - Song Sparrow' in this session.", ExportWave("song", Path.Combine(m_ws.Root, "none.wav"), offered).Last());
             Assert.False(File.Exists(Path.Combine(m_ws.Root, "none.wav")));
             Assert.Equal("BLJA", ExportWork.ExportWaveSession.LoadFromString(Info(one)).Records.Single().Tags.Single().Code);
+            // the records are not kept open
+            using (new FileStream(Path.Combine(m_ws.Normal, "plain.wav"), FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+            // a species filter that finds nothing leaves nothing to export
+            bool exportable = true;
+            m_ws.Menu("exportSyntheticWaveFileToolStripMenuItem_Click", f =>
+            {
+                Ui.Get<RadioButton>(f, "rbSelectRange").Checked = true;
+                Ui.Get<ListBox>(f, "listBoxSrc").SelectedIndex = 0;
+                Ui.Get<TextBox>(f, "tbFilterSrc").Text = "zzz";
+                exportable = Ui.Get<Button>(f, "butExport").Enabled;
+                return DialogResult.Cancel;
+            });
+            Assert.False(exportable);
             using (new FileStream(one, FileMode.Open, FileAccess.Read, FileShare.None))
             {
                 Assert.StartsWith("Can't write to file \"" + one + "\".", ExportWave(null, one, offered).Last());
@@ -323,6 +340,13 @@ namespace birdcall.Tests
                 Assert.Equal(32000, r.WaveFormat.SampleRate);
                 Assert.Equal(tags.Sum(t => t.TotalSamples + t.SilenceSamples), r.SampleCount);
             }
+
+            // a 22050 Hz record is resampled to 32 kHz
+            string odd = Path.Combine(m_ws.Root, "odd");
+            ReportFixture.Record(odd, "r.wav", 22050, 4, RecordWorkStatus.eDone, ReportFixture.T("AMRO", 1.0, 1.0));
+            var oddTag = new BaReport(m_ws.Main.Species).ExportSessionWaveFile(new Session(odd), Path.Combine(m_ws.Root, "odd.wav"), null).Records.Single().Tags.Single();
+            Assert.Equal(64000, oddTag.TotalSamples, new Near());
+            Assert.Equal(32000, oddTag.DurationSamples, new Near());
 
             Assert.NotNull(ExportWork.ExportWaveSession.LoadFromString(info.SerializeToString() + "\0\0\0"));
             Assert.Null(ExportWork.ExportWaveSession.LoadFromString("<RecordSetting />"));
@@ -369,6 +393,14 @@ namespace birdcall.Tests
                 browser.Close();
                 Assert.False(Directory.Exists(dir));
             }
+
+            // exported twice into one folder, leaving no record open
+            string again = Directory.CreateDirectory(Path.Combine(m_ws.Root, "again")).FullName;
+            BaReport report = new BaReport(m_ws.Main.Species);
+            report.ExportSessionLib(m_ws.Ws.FindSession(m_ws.Normal), Path.Combine(again, "index.html"));
+            report.ExportSessionLib(m_ws.Ws.FindSession(m_ws.Normal), Path.Combine(again, "index.html"));
+            Assert.Contains("<h2>plain.wav</h2>", File.ReadAllText(Path.Combine(again, "index.html")));
+            using (new FileStream(Path.Combine(m_ws.Normal, "plain.wav"), FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
         }
     }
 }

@@ -99,6 +99,13 @@ namespace birdcall.Tests
             Spec.Click(f, "toolStripButtonPlay_Click");
             Spec.Pump(() => vs.PosMarkSecond > 0.2, 2000);
             Assert.True(vs.PosMarkSecond > 0.2);
+            // a save that fails keeps the window open with its tags
+            string tagFile = Path.Combine(Path.GetDirectoryName(wav), Util.AppParam.SESSION_DIR, "r" + Util.AppParam.BIRDTAG_EXT);
+            Directory.CreateDirectory(tagFile);
+            Assert.Equal(new[] { "Tag changes not saved. Save it now ?", "Save tags of '" + wav + "' ERROR." },
+                Ui.WithDialogs(() => f.Close(), d => DialogResult.Yes));
+            Assert.False(f.IsDisposed);
+            Directory.Delete(tagFile);
             Assert.Single(Ui.WithDialogs(() => f.Close(), d => DialogResult.No));
             f.Dispose();
 
@@ -234,6 +241,9 @@ namespace birdcall.Tests
             Assert.Equal(new[] { "AMRO", "BLJA" }, vs.TagList.Select(t => t.Code));
             Assert.Equal(tags[1].TimeSecond, vs.TagList.Last().TimeSecond);
             Assert.Equal(length, new FileInfo(lib).Length);
+            // the record opened next in the window shows its own tags
+            Assert.Empty(Ui.WithDialogs(() => f.OpenWaveFile(rec)));
+            Assert.Equal(new[] { "AMRO", "SOSP" }, vs.TagList.Select(t => t.Code));
             Spec.Close(f);
         }
     }
