@@ -435,10 +435,10 @@ namespace birdcall
                 if (m_waveFileName != null)
                 {
                     // save user data (tag etc) for a record first; a wave lib is not opened again,
-                    // and a failed save keeps the record shown with its tags
+                    // and a failed save of changes keeps the record shown with its tags
                     this.SaveSettings();
                     this.StopPlayWaveFile();
-                    if (this.SaveUserData(false) == false)
+                    if ((this.SaveUserData(false) == false) && this.IsUserDataDirty())
                     {
                         return;
                     }
@@ -1210,7 +1210,8 @@ namespace birdcall
         }
 
         /// <summary>
-        /// Saves tags into the session folder beside the file, and tells the user when that fails.
+        /// Saves tags into the session folder beside the file, and tells the user when changes fail to
+        /// save.
         /// In wave-lib mode the stream is released first and the file reopened after a save.
         /// </summary>
         public bool SaveUserData(bool reopenWaveLib = true)
@@ -1265,7 +1266,7 @@ namespace birdcall
             catch
             {
             }
-            if (result == false)
+            if ((result == false) && this.IsUserDataDirty())
             {
                 MessageBox.Show("Save tags of '" + m_waveFileName + "' ERROR.", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
