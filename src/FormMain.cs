@@ -1210,9 +1210,8 @@ namespace birdcall
         }
 
         /// <summary>
-        /// Saves tags into the session folder beside the file, and tells the user when changes fail to
-        /// save.
-        /// In wave-lib mode the stream is released first and the file reopened after a save.
+        /// Saves tags into the session folder beside the file and tells the user when changes fail to
+        /// save. In wave-lib mode the stream is released first and the file reopened after a save.
         /// </summary>
         public bool SaveUserData(bool reopenWaveLib = true)
         {
