@@ -89,7 +89,7 @@ namespace birdcall.Tests
             f.Workspace.AddSession(dir);
             f.Workspace.AddSession(Path.GetDirectoryName(dir));
             f.Workspace = f.Workspace;
-            Ui.Call(f, "removeAllSessionToolStripMenuItem_Click", null, EventArgs.Empty);
+            Ui.Get<ToolStripMenuItem>(f, "removeAllSessionToolStripMenuItem").PerformClick();
             Assert.Empty(f.Workspace.Sessiones);
             Assert.Empty(Tree(f).Nodes[0].Nodes);
         }
