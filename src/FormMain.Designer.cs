@@ -39,7 +39,7 @@ namespace birdcall
             this.toolStripButtonStop = new System.Windows.Forms.ToolStripButton();
             this.toolStripLabelPlayInfo = new System.Windows.Forms.ToolStripLabel();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripProgressBarAnanyse = new System.Windows.Forms.ToolStripProgressBar();
+            this.toolStripProgressBarAnalyse = new System.Windows.Forms.ToolStripProgressBar();
             this.toolStripButtonZoomOut = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonZoomIn = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
@@ -191,7 +191,7 @@ namespace birdcall
             this.toolStripButtonStop,
             this.toolStripLabelPlayInfo,
             this.toolStripSeparator2,
-            this.toolStripProgressBarAnanyse,
+            this.toolStripProgressBarAnalyse,
             this.toolStripButtonZoomOut,
             this.toolStripButtonZoomIn,
             this.toolStripSeparator4,
@@ -253,13 +253,13 @@ namespace birdcall
             this.toolStripSeparator2.Name = "toolStripSeparator2";
             this.toolStripSeparator2.Size = new System.Drawing.Size(6, 38);
             // 
-            // toolStripProgressBarAnanyse
+            // toolStripProgressBarAnalyse
             // 
-            this.toolStripProgressBarAnanyse.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-            this.toolStripProgressBarAnanyse.AutoSize = false;
-            this.toolStripProgressBarAnanyse.Margin = new System.Windows.Forms.Padding(1, 2, 5, 1);
-            this.toolStripProgressBarAnanyse.Name = "toolStripProgressBarAnanyse";
-            this.toolStripProgressBarAnanyse.Size = new System.Drawing.Size(100, 18);
+            this.toolStripProgressBarAnalyse.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+            this.toolStripProgressBarAnalyse.AutoSize = false;
+            this.toolStripProgressBarAnalyse.Margin = new System.Windows.Forms.Padding(1, 2, 5, 1);
+            this.toolStripProgressBarAnalyse.Name = "toolStripProgressBarAnalyse";
+            this.toolStripProgressBarAnalyse.Size = new System.Drawing.Size(100, 18);
             // 
             // toolStripButtonZoomOut
             // 
@@ -868,7 +868,7 @@ namespace birdcall
         private System.Windows.Forms.ToolStripButton toolStripButtonPause;
         private System.Windows.Forms.ToolStripButton toolStripButtonStop;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
-        private System.Windows.Forms.ToolStripProgressBar toolStripProgressBarAnanyse;
+        private System.Windows.Forms.ToolStripProgressBar toolStripProgressBarAnalyse;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanelMain;
         private System.Windows.Forms.ToolStripLabel toolStripLabelPlayInfo;
         private System.Windows.Forms.Timer timerUpdate;

@@ -483,7 +483,7 @@ namespace birdcall
 
         }
 
-        public void ResetPlayPosion()
+        public void ResetPlayPosition()
         {
             this.vsView.PosMarkSecond = 0;
             Point p = this.wPanelControlSpectrumView.AutoScrollPosition;
@@ -532,9 +532,9 @@ namespace birdcall
         {
             this.vsView.UiThread(() =>
             {
-                this.toolStripProgressBarAnanyse.Minimum = 0;
-                this.toolStripProgressBarAnanyse.Value = 0;
-                this.toolStripProgressBarAnanyse.Maximum = totalChunks;
+                this.toolStripProgressBarAnalyse.Minimum = 0;
+                this.toolStripProgressBarAnalyse.Value = 0;
+                this.toolStripProgressBarAnalyse.Maximum = totalChunks;
             });
         }
 
@@ -542,13 +542,13 @@ namespace birdcall
         {
             this.vsView.UiThread(() =>
             {
-                if (currentChunkId == toolStripProgressBarAnanyse.Maximum)
+                if (currentChunkId == toolStripProgressBarAnalyse.Maximum)
                 {
-                    toolStripProgressBarAnanyse.Value = 0;
+                    toolStripProgressBarAnalyse.Value = 0;
                 }
                 else
                 {
-                    toolStripProgressBarAnanyse.Value = currentChunkId;
+                    toolStripProgressBarAnalyse.Value = currentChunkId;
                 }
             });
         }
@@ -622,8 +622,8 @@ namespace birdcall
             m_setting.PosMarkSecond = this.vsView.PosMarkSecond;
 
             m_setting.ManualImageAdj = this.chkBoxEnableImageAdj.Checked;
-            m_setting.DispMaxDb = (int)this.vsView.DispMaxDb;
-            m_setting.DispMinDb = (int)this.vsView.DispMinDb;
+            m_setting.DispMaxDb = this.vsView.DispMaxDb;
+            m_setting.DispMinDb = this.vsView.DispMinDb;
 
             Point p = this.wPanelControlSpectrumView.AutoScrollPosition;
             int offset = -p.X;
@@ -732,7 +732,7 @@ namespace birdcall
 
             this.RestoreSetting();
 
-            this.toolStripProgressBarAnanyse.Minimum = 0;
+            this.toolStripProgressBarAnalyse.Minimum = 0;
 
             this.vsView.ProcessWithThread();
             this.vsView.Invalidate();
@@ -742,8 +742,8 @@ namespace birdcall
             this.freqScaleViewBar.HzPerBin = this.vsView.FreqHzPerBin();
             this.freqScaleViewBar.ScaleHeight = this.vsView.GetWindow() / 2;
 
-            this.trackBarDown.Value = (int)this.vsView.MinDb;
-            this.trackBarUp.Value = (int)this.vsView.MaxDb;
+            this.trackBarDown.Value = this.vsView.MinDb;
+            this.trackBarUp.Value = this.vsView.MaxDb;
 
             // Leftover unsaved changes are saved before LoadUserData, which would otherwise
             // discard them.
@@ -919,7 +919,7 @@ namespace birdcall
                         this.wPanelControlSpectrumView.AutoScrollPosition = p;
                         this.SpectrumViewScrollChanged();
                     }
-                    else if ((x + p.X) > (width - ((int)(50))))
+                    else if ((x + p.X) > (width - 50))
                     {
                         p.X = x - (width / 10);
                         this.wPanelControlSpectrumView.AutoScrollPosition = p;
@@ -945,13 +945,12 @@ namespace birdcall
             this.SpectrumViewScrollChanged();
         }
 
-        private double GetSectrumViewCenterTime()
+        private double GetSpectrumViewCenterTime()
         {
             int width = this.wPanelControlSpectrumView.Width;
             // Center time = (scroll offset + half width) / px per chunk / chunks per second.
             // Example: offset 800, width 400, 2 px, 40 chunks/s gives 12.5 s.
-            double seconds = (this.wPanelControlSpectrumView.AutoScrollPosition.X * -1 + (double)width / 2.0) / (double)this.vsView.PixelsPerChunk / (double)this.vsView.ChunksPerSecond;
-            return seconds;
+            return (this.wPanelControlSpectrumView.AutoScrollPosition.X * -1 + width / 2.0) / this.vsView.PixelsPerChunk / this.vsView.ChunksPerSecond;
         }
 
 
@@ -1166,7 +1165,7 @@ namespace birdcall
         {
             if (this.vsView.Inited)
             {
-                double sec = GetSectrumViewCenterTime();
+                double sec = GetSpectrumViewCenterTime();
                 // Zoom steps halve or double pixels per chunk within 1..8; the center time is
                 // taken first so the same moment stays centered after the width changes.
                 if (this.vsView.PixelsPerChunk > 1)
@@ -1181,7 +1180,7 @@ namespace birdcall
         {
             if (this.vsView.Inited)
             {
-                double sec = GetSectrumViewCenterTime();
+                double sec = GetSpectrumViewCenterTime();
                 // Upper zoom limit is 8 pixels per chunk.
                 if (this.vsView.PixelsPerChunk < 8)
                 {
@@ -1251,7 +1250,7 @@ namespace birdcall
                     // it.
                     this.m_waveFileName = null;
                     this.OpenWaveFile(file);
-                    this.ResetPlayPosion();
+                    this.ResetPlayPosition();
                 }
                 else if ((this.vsView.WaveLibMode == true) && (result == false))
                 {
@@ -1485,7 +1484,7 @@ namespace birdcall
 
         private void FftColorSchemeButtonUpdate()
         {
-            bool mono = (this.vsView.FFTColor == FFTColorScheme.Mono) ? true : false;
+            bool mono = (this.vsView.FFTColor == FFTColorScheme.Mono);
 
             this.monoToolStripMenuItem.Checked = mono;
             this.colorToolStripMenuItem.Checked = !mono;
@@ -1527,7 +1526,7 @@ namespace birdcall
         /// Applies track bar values only when they differ from the view and manual control is on;
         /// values are 0..255 so the byte cast keeps them.
         /// </summary>
-        private void ChangeSpectrumImagePlattes()
+        private void ChangeSpectrumImagePalettes()
         {
             byte min = (byte)this.trackBarDown.Value;
             byte max = (byte)this.trackBarUp.Value;
@@ -1547,13 +1546,13 @@ namespace birdcall
         {
             // The label Tag holds the prefix text, such as "Lower: ".
             this.labDownThd.Text = this.labDownThd.Tag.ToString() + this.trackBarDown.Value.ToString();
-            ChangeSpectrumImagePlattes();
+            ChangeSpectrumImagePalettes();
         }
 
         private void trackBarUp_ValueChanged(object sender, EventArgs e)
         {
             this.labUpThd.Text = this.labUpThd.Tag.ToString() + this.trackBarUp.Value.ToString();
-            ChangeSpectrumImagePlattes();
+            ChangeSpectrumImagePalettes();
         }
 
         private void chkBoxEnableImageAdj_CheckedChanged(object sender, EventArgs e)
@@ -1567,8 +1566,8 @@ namespace birdcall
 
         private void butResetImageThd_Click(object sender, EventArgs e)
         {
-            this.trackBarUp.Value = (int)this.vsView.MaxDb;
-            this.trackBarDown.Value = (int)this.vsView.MinDb;
+            this.trackBarUp.Value = this.vsView.MaxDb;
+            this.trackBarDown.Value = this.vsView.MinDb;
         }
 
         private void AdjustVsViewContainerHeight()

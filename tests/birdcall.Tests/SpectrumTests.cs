@@ -70,7 +70,7 @@ namespace birdcall.Tests
             FormMDIMain main = new FormMDIMain { StartWorkspaceFile = ws.Filename };
             main.Show();
             FormWorkspace fw = Ui.Get<FormWorkspace>(main, "m_formWorkspace");
-            Ui.Get<TreeView>(fw, "tvWorkspace").SelectedNode = fw.Workspace.Sessiones.Single().Node.Nodes[0];
+            Ui.Get<TreeView>(fw, "tvWorkspace").SelectedNode = fw.Workspace.Sessions.Single().Node.Nodes[0];
             Ui.Call(fw, "tvWorkspace_NodeMouseDoubleClick", null, null);
             FormMain f = main.MdiChildren.OfType<FormMain>().Single();
             vs = Ui.Get<VSView>(f, "vsView");
@@ -216,7 +216,7 @@ namespace birdcall.Tests
             Ui.Call(f, "SpectrumViewScrollToCenter", 12.0);
             for (int i = 0; i < 4; i++) Spec.Click(f, "toolStripButtonZoomIn_Click");
             Assert.Equal(861 * 8, panel.ContentWidth);
-            Assert.InRange((double)Ui.Call(f, "GetSectrumViewCenterTime"), 11.95, 12.05);
+            Assert.InRange((double)Ui.Call(f, "GetSpectrumViewCenterTime"), 11.95, 12.05);
 
             // space jumps 80% of the panel
             Ui.Call(f, "SpectrumViewScrollToCenter", 0.0);
