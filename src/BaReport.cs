@@ -414,7 +414,7 @@ namespace birdcall
 
         private string SnippetBirdlistFile()
         {
-            return "" + "SPECIES LIST FILE NAME," + BirdcallConfig.AppConfig.Instance.CurrentCSV + "\r\n";
+            return "SPECIES LIST FILE NAME," + BirdcallConfig.AppConfig.Instance.CurrentCSV + "\r\n";
         }
 
         private string SnippetRecordCSVHeader(string recordFileName, RecordSetting setting)
@@ -450,7 +450,7 @@ namespace birdcall
             return str;
         }
 
-        private string SnippetSessionStartTime(string recordFileName, int sessionNummber, PeriodSection s)
+        private string SnippetSessionStartTime(string recordFileName, int sessionNumber, PeriodSection s)
         {
             string str = "";
             double diff_seconds = 0.0;
@@ -458,20 +458,20 @@ namespace birdcall
 
             double start_tag_time = s.StartTimeSecond;
 
-            str += ("SESSION " + sessionNummber.ToString() + " START OFFSET TIME," + new TimeSpan(0, 0, (int)start_tag_time).ToString() + "\r\n");
+            str += ("SESSION " + sessionNumber.ToString() + " START OFFSET TIME," + new TimeSpan(0, 0, (int)start_tag_time).ToString() + "\r\n");
 
             if (MiscHelper.ExtractStartTimeFromFileName(recordFileName, out diff_seconds, out utime))
             {
                 // The file-name start time is added to the offset to give the wall time, truncated
                 // to whole seconds.
                 start_tag_time += diff_seconds;
-                str += ("SESSION " + sessionNummber.ToString() + " START ABS TIME," + new TimeSpan(0, 0, (int)start_tag_time).ToString() + "\r\n");
+                str += ("SESSION " + sessionNumber.ToString() + " START ABS TIME," + new TimeSpan(0, 0, (int)start_tag_time).ToString() + "\r\n");
             }
             else
             {
                 // When no start time can be read from the file name, the offset line is written a
                 // second time.
-                str += ("SESSION " + sessionNummber.ToString() + " START OFFSET TIME," + new TimeSpan(0, 0, (int)start_tag_time).ToString() + "\r\n");
+                str += ("SESSION " + sessionNumber.ToString() + " START OFFSET TIME," + new TimeSpan(0, 0, (int)start_tag_time).ToString() + "\r\n");
             }
 
             return str;
@@ -525,7 +525,7 @@ namespace birdcall
             csvString += "\r\n";
             csvString += "RECORD FILE,BIRD,COUNT\r\n";
 
-            foreach (Session sn in ws.Sessiones)
+            foreach (Session sn in ws.Sessions)
             {
                 foreach (string fn in sn.GetRecords())
                 {
@@ -823,11 +823,11 @@ namespace birdcall
         // extract session wave with mix silence
         public ExportWaveSession ExportSessionWaveFile(Session s, string waveFileName, string code)
         {
-            float tmp;
+            float sample;
             ExportWaveSession eis = new ExportWaveSession();
-            int https_dl_sampleRate = 32000;
-            int https_dl_bitPerSample = 16;
-            int https_dl_channels = 1;
+            int export_sampleRate = 32000;
+            int export_bitPerSample = 16;
+            int export_channels = 1;
             
             float tag_silence_sec = 2.0f;
             double tag_share_sec = 0.5;
@@ -836,7 +836,7 @@ namespace birdcall
 
             try
             {
-                WaveFormat dl_model = new WaveFormat(https_dl_sampleRate, https_dl_bitPerSample, https_dl_channels);
+                WaveFormat export_format = new WaveFormat(export_sampleRate, export_bitPerSample, export_channels);
 
                 eis.SessionPath = s.SessionPath;
 
@@ -850,16 +850,16 @@ namespace birdcall
                         ewr.RecordWaveFileName = Path.GetFileName(fn);
                         ewr.Reviewer = setting.Reviewer;
                         ewr.Operator = setting.Operator;
-                        ewr.SampleRate = https_dl_sampleRate;
+                        ewr.SampleRate = export_sampleRate;
 
                         fr = new WaveFileReader(fn);
 
                         // VERY IMPORTANT
-                        if (fr.WaveFormat.SampleRate <= https_dl_sampleRate) // do not upsample
+                        if (fr.WaveFormat.SampleRate <= export_sampleRate) // do not upsample
                         {
                             // The ratio of the rates: 8000 Hz gives 4, and 22050 Hz gives about
                             // 1.45, so each of its source samples becomes 1 or 2 output samples.
-                            double upsample = (double)https_dl_sampleRate / fr.WaveFormat.SampleRate;
+                            double upsample = (double)export_sampleRate / fr.WaveFormat.SampleRate;
                             foreach (BirdTag tag in loadedTags)
                             {
                                 // A null or empty code exports every tag; otherwise only tags with
@@ -873,7 +873,7 @@ namespace birdcall
                                     // stays null.
                                     if (fw == null)
                                     {
-                                        fw = new WaveFileWriter(waveFileName, dl_model);
+                                        fw = new WaveFileWriter(waveFileName, export_format);
                                     }
                                     // Each clip starts 0.5 s before the tag as lead-in. A tag
                                     // earlier than 0.5 s starts at 0, so a negative position is
@@ -897,7 +897,7 @@ namespace birdcall
                                     // s of trailing sound, or until the record ends.
                                     while (fr.CurrentTime.TotalSeconds < (tag.TimeSecond + tag.Duration + tag_share_sec))
                                     {
-                                        if (fr.TryReadFloat(out tmp))
+                                        if (fr.TryReadFloat(out sample))
                                         {
                                             // the whole output samples that this source sample is due
                                             upsample_due += upsample;
@@ -913,19 +913,19 @@ namespace birdcall
                                                     // Linear steps from the previous sample to the
                                                     // current one, ending exactly on the current sample.
                                                     // With upsample 4 the steps are prev, prev+1/3 d,
-                                                    // prev+2/3 d and tmp, where d = tmp - prev. The
+                                                    // prev+2/3 d and sample, where d = sample - prev. The
                                                     // first source sample of each tag ramps from 0.
-                                                    offset_sample = sample_prev + (tmp - sample_prev) * i / (upsample_count - 1);
+                                                    offset_sample = sample_prev + (sample - sample_prev) * i / (upsample_count - 1);
                                                     fw.WriteSample(offset_sample);
                                                     sample_avg += offset_sample;
                                                 }
                                             }
                                             else // one output sample for this source sample
                                             {
-                                                fw.WriteSample(tmp);
-                                                sample_avg += tmp;
+                                                fw.WriteSample(sample);
+                                                sample_avg += sample;
                                             }
-                                            sample_prev = tmp;
+                                            sample_prev = sample;
                                             // count for sample abs compute and sample stat
                                             if (fr.CurrentTime.TotalSeconds < tag.TimeSecond)
                                             {
@@ -949,7 +949,7 @@ namespace birdcall
 
                                     // 2 s of silence at 32000 Hz is 64000 zero samples. These
                                     // follow every clip so the joined tags stay apart.
-                                    ewbt.SilenceSamples = (int)(https_dl_sampleRate * tag_silence_sec);
+                                    ewbt.SilenceSamples = (int)(export_sampleRate * tag_silence_sec);
 
                                     // VERY IMPORTANT
                                     // insert silence to split tagged data
@@ -977,13 +977,13 @@ namespace birdcall
                 }
 
                 // save info to wav
-                string endianStringToWaveFile = eis.SerializeToString();
+                string sessionInfoString = eis.SerializeToString();
                 // The serialized export info is stored in the wave only when there is text and a
                 // writer exists. It must be set before fw.Close in the finally block writes the
                 // file.
-                if ((endianStringToWaveFile != null) && (endianStringToWaveFile.Length >0) && (fw != null))
+                if ((sessionInfoString != null) && (sessionInfoString.Length >0) && (fw != null))
                 {
-                    fw.InfoData = endianStringToWaveFile;
+                    fw.InfoData = sessionInfoString;
                 }
             }
             catch (System.IO.IOException e)
