@@ -135,11 +135,10 @@ namespace birdcall
                     string species = null;
                     if (!AllSelected && listBoxSrc.SelectedIndex>=0)
                     {
-                        string[] parts = null;
                         // The split is on " - " so a name containing a bare hyphen stays whole; the
                         // first part, before the separator, is what the export filters on. A null
                         // species means all species.
-                        parts = ((string)listBoxSrc.SelectedItem).Split(new string[] { " - " }, StringSplitOptions.None);
+                        string[] parts = ((string)listBoxSrc.SelectedItem).Split(new string[] { " - " }, StringSplitOptions.None);
                         if (parts.Length > 0)
                             species = parts[0];
                     }

@@ -304,21 +304,21 @@ namespace birdcall
 		/// </summary>
 		private string GetNextRecord(string record)
 		{
-			bool stub = false;
+			bool found = false;
 			
-			foreach(Session s in m_ws.Sessiones) {
+			foreach(Session s in m_ws.Sessions) {
 				if( Path.GetDirectoryName(record) == s.SessionPath ) {
 					TreeNode session_node = s.Node;
 					if( session_node == null ) break;
 					foreach(TreeNode node in session_node.Nodes) {
 						// The flag is set on the matching node, so the next iteration returns its
 						// successor.
-						if( stub ) {
+						if( found ) {
 							RecordNodeInfo info = (RecordNodeInfo)node.Tag;
 							return info.full_path;
 						}
 						if( ((RecordNodeInfo)node.Tag).full_path == record ) {
-							stub = true;
+							found = true;
 						}
 					}
 					break;
@@ -361,7 +361,7 @@ namespace birdcall
                     frmMain = (FormMain)sender;
                     frmMain.NextRecordWaveFileName = GetNextRecord(rec);
                     frmMain.OpenWaveFile(rec);
-                    frmMain.ResetPlayPosion();
+                    frmMain.ResetPlayPosition();
                 }
                 else
                 {
@@ -376,7 +376,7 @@ namespace birdcall
 		/// </summary>
 		void frm_RecordWorkStatusChangedEvent(object sender, string record, RecordWorkStatus status)
 		{
-			foreach(Session s in m_ws.Sessiones) {
+			foreach(Session s in m_ws.Sessions) {
 				if( Path.GetDirectoryName(record) == s.SessionPath ) {
 					TreeNode session_node = s.Node;
 					if( session_node == null ) break;					
@@ -515,9 +515,9 @@ namespace birdcall
 			this.tvWorkspace.Nodes.Add(root_node);
 			
 			// Missing sessions are collected and removed only after the loop, because removing
-			// them from Sessiones while it is being enumerated would break the foreach.
+			// them from Sessions while it is being enumerated would break the foreach.
 			Collection<Session> not_exist_sessions = new Collection<Session>();
-			foreach(Session s in m_ws.Sessiones) {
+			foreach(Session s in m_ws.Sessions) {
 				if (Directory.Exists(s.SessionPath))
                 {
                     Util.DBG.Print("Start adding session: {0}", s.SessionPath);
@@ -745,7 +745,7 @@ namespace birdcall
 
 		private void removeAllSessionToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			foreach(Session s in new List<Session>(m_ws.Sessiones)) {
+			foreach(Session s in new List<Session>(m_ws.Sessions)) {
 				m_ws.RemoveSession(s);
 			}
 			m_rootNode.Nodes.Clear();
@@ -778,7 +778,7 @@ namespace birdcall
 		{
 			if( node != null ) {
 				if( node.Level == 0 ) {
-					foreach(Session s in this.m_ws.Sessiones) {
+					foreach(Session s in this.m_ws.Sessions) {
 						RefreshSession(s);
 					}
 				} else if(node.Level == 1) {

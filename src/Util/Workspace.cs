@@ -42,7 +42,7 @@ namespace Util
             get { return IsNew() ? "Untitled" : Path.GetFileNameWithoutExtension(Filename); }
         }
 
-        public IEnumerable<Session> Sessiones
+        public IEnumerable<Session> Sessions
         {
             get { return m_sessions; }
         }

@@ -120,7 +120,7 @@ namespace birdcall.Tests
 
             main = OpenMain(ws.Filename);
             Assert.Equal(ws.Filename, WsForm(main).Workspace.Filename);
-            Assert.Equal(dir, WsForm(main).Workspace.Sessiones.Single().SessionPath);
+            Assert.Equal(dir, WsForm(main).Workspace.Sessions.Single().SessionPath);
             main.Close();
         }
 
@@ -141,12 +141,12 @@ namespace birdcall.Tests
             // Then it is saved in place.
             ws.AddSession(TempDir());
             Assert.Empty(Ui.WithDialogs(() => Click(main, "saveWorkspaceToolStripMenuItem")));
-            Assert.Equal(2, Workspace.Open(a).Sessiones.Count());
+            Assert.Equal(2, Workspace.Open(a).Sessions.Count());
 
             seen = Ui.WithDialogs(() => Click(main, "saveWorkspaceAsToolStripMenuItem"), FileAnswer(b));
             Assert.Equal(new[] { "Save Workspace As", "Workspace saved to: " + b }, seen);
             Assert.Equal(b, ws.Filename);
-            Assert.Equal(2, Workspace.Open(b).Sessiones.Count());
+            Assert.Equal(2, Workspace.Open(b).Sessions.Count());
             main.Close();
         }
 
@@ -175,7 +175,7 @@ namespace birdcall.Tests
             seen = Ui.WithDialogs(() => Click(main, "openWorkspaceToolStripMenuItem"), FileAnswer(saved.Filename));
             Assert.Equal(new[] { "Open Workspace" }, seen);
             Assert.Equal(saved.Filename, WsForm(main).Workspace.Filename);
-            Assert.Equal(dir, WsForm(main).Workspace.Sessiones.Single().SessionPath);
+            Assert.Equal(dir, WsForm(main).Workspace.Sessions.Single().SessionPath);
             Assert.Equal(dir, AppConfig.Load().LastWorkspacePath);
             Assert.Single(main.MdiChildren);
             main.Close();

@@ -83,14 +83,14 @@ namespace birdcall.Tests
             Assert.Contains("A Session folder must be selected.", warn);
 
             Ui.Call(f, "toolStripButtonDelete_Click", null, EventArgs.Empty);
-            Assert.Empty(f.Workspace.Sessiones);
+            Assert.Empty(f.Workspace.Sessions);
             Assert.Empty(Tree(f).Nodes[0].Nodes);
 
             f.Workspace.AddSession(dir);
             f.Workspace.AddSession(Path.GetDirectoryName(dir));
             f.Workspace = f.Workspace;
             Ui.Get<ToolStripMenuItem>(f, "removeAllSessionToolStripMenuItem").PerformClick();
-            Assert.Empty(f.Workspace.Sessiones);
+            Assert.Empty(f.Workspace.Sessions);
             Assert.Empty(Tree(f).Nodes[0].Nodes);
         }
 
@@ -106,7 +106,7 @@ namespace birdcall.Tests
             Select(f, sessions[0]);
             Ui.Call(f, "tvWorkspace_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(sessions[1], MouseButtons.Right, 1, 0, 0));
             Ui.Get<ToolStripMenuItem>(f, "removeSessionToolStripMenuItem").PerformClick();
-            Assert.Equal(dir, ws.Sessiones.Single().SessionPath);
+            Assert.Equal(dir, ws.Sessions.Single().SessionPath);
         }
 
         [Fact]
@@ -130,10 +130,10 @@ namespace birdcall.Tests
             Assert.True(f.IsDirty());
             f.ReloadWorkspace();
             Assert.False(f.IsDirty());
-            Assert.Equal("windy", f.Workspace.Sessiones.Single().Comment);
+            Assert.Equal("windy", f.Workspace.Sessions.Single().Comment);
 
             Workspace again = Workspace.Open(file);
-            Session s = again.Sessiones.Single();
+            Session s = again.Sessions.Single();
             Assert.Equal(new[] { "Dawn", dir, "Marsh", "windy" }, new[] { s.Name, s.SessionPath, s.GeoLocation, s.Comment });
             Assert.False(again.IsDirty());
 
